@@ -74,13 +74,13 @@ public class RandomGenerator : MonoBehaviour {
             {
                 if (bPlayer)
                 {
-                    // Size 12 keys carry the +10 offset, so rows 16-22 for the player and 10-15
-                    // for the computer, columns 10-22.
-                    strout = Convert.ToInt32(Random.Range(16, 23)).ToString() + Convert.ToInt32(Random.Range(10, 23)).ToString();
+                    // Size 12 keys carry the +10 offset, so rows 16-21 for the player and 10-15
+                    // for the computer, columns 10-21.
+                    strout = Convert.ToInt32(Random.Range(16, 22)).ToString() + Convert.ToInt32(Random.Range(10, 22)).ToString();
                 }
                 else
                 {
-                    strout = Convert.ToInt32(Random.Range(10, 16)).ToString() + Convert.ToInt32(Random.Range(10, 23)).ToString();
+                    strout = Convert.ToInt32(Random.Range(10, 16)).ToString() + Convert.ToInt32(Random.Range(10, 22)).ToString();
                 }
 
             }

@@ -22,6 +22,7 @@ static class Play
 		Engine.Echo = false;
 		Directory.CreateDirectory(SaveFolder);
 		Application.persistentDataPath = SaveFolder;
+		UnityEngine.Random.InitState(7);
 		Scenes.Register();
 		Engine.LoadNow(name);
 		Engine.Frame();

@@ -134,7 +134,21 @@ namespace UnityEngine
 	{
 		public float orthographicSize { get; set; } = 5f;
 
-		public static Camera main { get { Camera[] all = Object.FindObjectsOfType<Camera>(); return all.Length > 0 ? all[0] : null; } }
+		static Camera current;
+
+		// The scene's first camera, kept until it is destroyed.
+		public static Camera main
+		{
+			get
+			{
+				if (current == null || !current.enabled)
+				{
+					Camera[] all = Object.FindObjectsOfType<Camera>();
+					current = all.Length > 0 ? all[0] : null;
+				}
+				return current;
+			}
+		}
 
 		float Scale { get { return Screen.height / 2f / orthographicSize; } }
 
