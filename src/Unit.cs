@@ -856,7 +856,7 @@ public class Unit : MonoBehaviour
             {
                 if (pTarget.GetComponent<Unit>().unitType == "Cavalry")
                 {
-                    fallenDude = Instantiate(oGameManager.uFallenFrenchCav);
+                    fallenDude = Instantiate(oGameManager.uFallenBritishCav);
                 }
                 else
                 {
@@ -908,7 +908,8 @@ public class Unit : MonoBehaviour
                 }
             }
 
-            if (this.faction == oGameManager.playerFaction)
+            // The hit scores for the side opposite the target, whichever unit runs this coroutine.
+            if (pTarget.GetComponent<Unit>().faction != oGameManager.playerFaction)
             {
                 oGameManager.playerKillTotal += 10;
             }

@@ -207,7 +207,6 @@ namespace UnityEngine
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			Coroutine co = new Coroutine { owner = owner, routine = routine };
-			coroutines.Add(co);
 			Step(co);
 			return co;
 		}
@@ -225,6 +224,9 @@ namespace UnityEngine
 				Debug.Log(e.ToString());
 				return;
 			}
+			// Coroutines resume in the order they started waiting.
+			coroutines.Remove(co);
+			coroutines.Add(co);
 			co.resumeFrame = frameCount + 1;
 			co.resumeTime = 0f;
 			if (co.routine.Current is WaitForSeconds wait) co.resumeTime = Time.time + wait.seconds;
