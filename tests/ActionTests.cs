@@ -114,6 +114,26 @@ public class ActionTests
 	}
 
 	[Fact]
+	public void ChargingAGarrisonThroughItsMarkerCostsTheAttackerAFigureFirst()
+	{
+		GameManager oGameManager = Play.FromMenu("tArcola", "loadFrance");
+		Play.Ready();
+		Unit line = Play.On("oHexTile21");
+		Play.Place(line, "oHexTile54");
+		Unit defender = Play.On("oHexTile55");
+		Play.Tile("oHexTile55").garrisonPoint = true;
+		Play.Click(line.name);
+		Play.Click("F");
+		Engine.Wait(0.15f);
+		Assert.Equal(3, line.strength);
+		Assert.Equal(4, defender.strength);
+		Engine.Wait(3f);
+		Assert.True(line == null || defender == null);
+		Assert.Same(line == null ? defender : line, Play.On("oHexTile55"));
+		Assert.Equal(10 * (4 - line.strength), oGameManager.playerAIKillTotal);
+	}
+
+	[Fact]
 	public void AMeleeRollsUntilOneSideIsGone()
 	{
 		GameManager oGameManager = Play.FromMenu("tArcola", "loadFrance");
