@@ -855,10 +855,11 @@ public class MenuManager : MonoBehaviour
 					Debug.Log("read"+line);
 					count = count + 1;
 					// Lines are '|'-separated. Only lines starting with "H" are used: field 1 is
-					// the battle, field 2 a faction, and fields 3 and 4 are scores. If several "H"
-					// lines exist, the last one wins.
+					// the battle, field 2 a faction, fields 3 and 4 are scores and field 5 the
+					// turn. If several "H" lines exist, the last one wins.
 					if (line.Split('|')[0]=="H"){
 						battleToLoad = line.Split('|')[1];
+						oStartGameParameters.iTurn = Convert.ToInt32(line.Split('|')[5]);
 						// This flag is set even if the battle name matches none of the cases
 						// below. The indicator then keeps its previous textures.
 						oStartGameParameters.bLoadedFromPrevious = true;

@@ -1,0 +1,128 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Save a battle with its button, and bring it back from the menu's load button.
+public class SaveLoadTests
+{
+	static string SaveFile { get { return Path.Combine(Play.SaveFolder, "savedata.txt"); } }
+
+	static GameManager Start(string battle)
+	{
+		if (battle == "Telnitz" || battle == "Borodino")
+			return Play.Behind(battle, "France", "Coalition", p => p.bLargeMap = battle == "Borodino");
+		return Play.FromMenu("t" + battle, "loadFrance");
+	}
+
+	// The generators bring back the line, cavalry and artillery units of a save.
+	static bool Restorable(string name) { return name.Contains("Line") || name.Contains("Cav") || name.Contains("Art"); }
+
+	[Fact]
+	public void SaveWritesTheHeaderAndAUnitLineEachAIFirst()
+	{
+		GameManager oGameManager = Play.FromMenu("tArcola", "loadFrance");
+		Play.Ready();
+		File.Delete(SaveFile);
+		oGameManager.turn = 3;
+		oGameManager.playerVPTotal = 40;
+		Play.Click("btnSave");
+		string[] lines = File.ReadAllLines(SaveFile);
+		Assert.Equal("H|Arcola|France|40|0|3|", lines[0]);
+		Assert.Equal(16, lines.Length);
+		Assert.All(lines.Skip(1).Take(7), l => Assert.Contains("Coalition", l));
+		Assert.Equal("D|uFrenchArtillery(Clone)FranceArtilleryoHexTile12|1|oHexTile12|" + Play.On("oHexTile12").transform.rotation + "|0|False", lines[9]);
+		Assert.True(Play.Shows("SavedGraphic"));
+		Play.Click(Play.On("oHexTile21").name);
+		Play.Click("A");
+		Assert.False(Play.Shows("SavedGraphic"));
+	}
+
+	[Fact]
+	public void ARandomBattleHasNoSaveButton()
+	{
+		Play.Scene("StartMenu");
+		Play.Menu.battleToLoad = "Random";
+		Play.Menu.bSandboxMenu = true;
+		Engine.Frame();
+		Play.Click("tCustMapStart");
+		Play.Ready();
+		Assert.True(Play.Shows("btnEndTurn"));
+		Assert.False(Play.Shows("btnSave"));
+	}
+
+	[Theory]
+	[InlineData("Arcola")]
+	[InlineData("Marengo")]
+	[InlineData("Friedland")]
+	[InlineData("Ligny")]
+	[InlineData("Hougoumont")]
+	[InlineData("Telnitz")]
+	[InlineData("Borodino")]
+	public void EachBattleComesBackFromTheLoadButton(string battle)
+	{
+		GameManager oGameManager = Start(battle);
+		Play.Ready();
+		Unit moved = Play.Units("France").First(u => Restorable(u.name));
+		Play.Place(moved, Play.Tiles().First(t => !t.occupied && t.name.StartsWith("oHexTile") && !t.name.EndsWith("0")).name);
+		moved.transform.Rotate(new Vector3(0, 90, 0));
+		moved.turnsToWaitUntilNextMove = 2;
+		moved.fired = true;
+		oGameManager.turn = 3;
+		oGameManager.playerVPTotal = 40;
+		oGameManager.playerAIVPTotal = 30;
+		Play.Click("btnSave");
+		string[] saved = File.ReadAllLines(SaveFile).Skip(1).Select(l => l.Split('|')).Where(f => Restorable(f[1]))
+			.Select(f => f[3] + " " + f[2] + " " + f[5] + " " + f[6]).OrderBy(l => l).ToArray();
+		string movedTile = moved.localTile.name;
+		Quaternion rotation = moved.transform.rotation;
+
+		Play.Scene("StartMenu");
+		Play.Click("tBattlesMenu");
+		Play.Click("tLoad");
+		Assert.True(Play.Shows("tPressedLoad"));
+		Assert.Equal("tPressed" + battle, ((Texture)typeof(MenuManager).GetField("tShowing" + battle).GetValue(Play.Menu)).name);
+		Assert.True(Play.Parameters.bLoadedFromPrevious);
+		Assert.Equal(40, Play.Parameters.franceScore);
+		Assert.Equal(30, Play.Parameters.coalitionScore);
+		Play.Click("loadFrance");
+		oGameManager = Play.Manager;
+		Assert.Equal(battle, oGameManager.battle);
+		Assert.Equal(3, oGameManager.turn);
+		Assert.Equal(40, oGameManager.playerVPTotal);
+		Unit[] units = Object.FindObjectsOfType<Unit>();
+		Assert.Equal(saved, units.Select(u => u.localTile.name + " " + u.strength + " " + u.turnsToWaitUntilNextMove + " " + u.fired).OrderBy(l => l));
+		Unit back = Play.On(movedTile);
+		Assert.Equal(rotation.ToString(), back.transform.rotation.ToString());
+		Assert.Equal(moved.unitType, back.unitType);
+		Assert.All(units, u => Assert.Same(u, u.localTile.GetComponent<Tile>().occupant));
+	}
+
+	[Fact]
+	public void ALowerSavedStrengthTakesFiguresAway()
+	{
+		GameManager oGameManager = Play.FromMenu("tArcola", "loadFrance");
+		Play.Ready();
+		Play.On("oHexTile21").strength = 2;
+		Play.Click("btnSave");
+		Play.Scene("StartMenu");
+		Play.Click("tBattlesMenu");
+		Play.Click("tLoad");
+		Play.Click("loadFrance");
+		Engine.Frame();
+		Assert.Equal(2, Play.On("oHexTile21").transform.childCount);
+	}
+
+	[Fact]
+	public void TheLoadButtonWithNoSaveLogsAndTheMenuGoesOn()
+	{
+		Play.Scene("StartMenu");
+		File.Delete(SaveFile);
+		Play.Click("tBattlesMenu");
+		Play.Click("tLoad");
+		Assert.Contains(Engine.Log, l => l.StartsWith("System.IO.FileNotFoundException"));
+		Assert.False(Play.Parameters.bLoadedFromPrevious);
+		Play.Click("tBack");
+		Assert.True(Play.Shows("title"));
+	}
+}
