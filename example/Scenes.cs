@@ -116,7 +116,7 @@ public static class Scenes
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>().orthographicSize = 6;
 		camera.transform.position = new Vector3(6.4f, 6.2f, -20f);
-		camera.transform.rotation = Quaternion.Euler(20f, 0f, 0f);
+		camera.transform.rotation = Quaternion.Euler(new Vector3(20f, 0f, 0f));
 		return camera;
 	}
 

@@ -31,7 +31,7 @@ namespace UnityEngine
 		internal static float clickX, clickY;
 		static GameObject hovered;
 
-		public static int frameCount;
+		static int frameCount;
 		public static bool Quit;
 		public static bool Echo = true;
 		public static readonly List<string> Log = new List<string>();
@@ -46,7 +46,7 @@ namespace UnityEngine
 		// Forgets every object, scene, coroutine and input state, and sets the clock back to 0.
 		public static void Reset()
 		{
-			objects.Clear();
+			foreach (GameObject go in objects.ToArray()) MarkDestroyed(go);
 			coroutines.Clear();
 			pendingDestroys.Clear();
 			scenes.Clear();

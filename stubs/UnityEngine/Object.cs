@@ -36,20 +36,17 @@ namespace UnityEngine
 
 		internal Object CloneShallow() { return (Object)MemberwiseClone(); }
 
+		// Clones a GameObject with its children and components; the copy of X is named "X(Clone)".
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-			GameObject copy = Engine.Clone(source);
-			if (original is GameObject) return (T)(Object)copy;
-			return (T)(Object)copy.components[source.components.IndexOf((Component)(Object)original)];
+			return (T)(Object)Engine.Clone((GameObject)(Object)original);
 		}
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			T copy = Instantiate(original);
-			Transform t = copy is GameObject g ? g.transform : ((Component)(Object)copy).transform;
-			t.position = position;
-			t.rotation = rotation;
+			((GameObject)(Object)copy).transform.position = position;
+			((GameObject)(Object)copy).transform.rotation = rotation;
 			return copy;
 		}
 
@@ -188,7 +185,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform parentTransform;
@@ -236,8 +233,6 @@ namespace UnityEngine
 			Vector3 direction = worldPosition - position;
 			if (direction.magnitude > 0f) rotation = Quaternion.LookRotation(direction);
 		}
-
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}
 
 	public sealed class Coroutine
