@@ -113,4 +113,19 @@ public class FireTests
 		Assert.Equal(2, target.strength);
 		Assert.Empty(Play.Tagged("AIMoveTileSet"));
 	}
+
+	[Fact]
+	public void AFallenFigureIsOfTheTargetsNationAndType()
+	{
+		GameManager oGameManager = Play.Behind("Random", "France", "Britain", p => { p.iCustMaphDim = p.iCustMapiDim = 8; p.sCustMapType = "Field"; p.iCustMapPlayerCav = 1; p.iCustMapAICav = 1; });
+		Unit shooter = Play.Units("France")[0], target = Play.Units("Britain")[0];
+		Play.Place(target, "oHexTile31");
+		Play.Place(shooter, "oHexTile41");
+		Rolls(1);
+		shooter.Fire(target.gameObject);
+		Engine.Wait(0.3f);
+		Assert.Equal(1, target.strength);
+		Assert.NotNull(GameObject.Find("uFallenBritishCav(Clone)"));
+		Assert.Equal(10, oGameManager.playerKillTotal);
+	}
 }
