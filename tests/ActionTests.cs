@@ -14,8 +14,7 @@ public class ActionTests
 	[Fact]
 	public void SelectingAUnitMarksItsFreeNeighboursAndAMarkerMovesIt()
 	{
-		GameManager oGameManager = Play.FromMenu("tArcola", "loadFrance");
-		Play.Ready();
+		GameManager oGameManager = Play.Arcola();
 		Unit line = Play.On("oHexTile21");
 		Play.Click(line.name);
 		Assert.True(line.selected && line.GetComponent<Light>().enabled);
@@ -35,8 +34,7 @@ public class ActionTests
 	[Fact]
 	public void CavalryAndArtilleryKeepOutOfGarrisonsAndCover()
 	{
-		Play.FromMenu("tArcola", "loadFrance");
-		Play.Ready();
+		Play.Arcola();
 		Unit cavalry = Play.On("oHexTile60");
 		Play.Place(cavalry, "oHexTile61");
 		Play.Click(cavalry.name);
@@ -59,8 +57,7 @@ public class ActionTests
 	[Fact]
 	public void AnotherUnitsMarkerOnlyClearsTheMarkers()
 	{
-		GameManager oGameManager = Play.FromMenu("tArcola", "loadFrance");
-		Play.Ready();
+		GameManager oGameManager = Play.Arcola();
 		Unit line = Play.On("oHexTile21");
 		Play.Click(line.name);
 		oGameManager.selectedUnit = Play.On("oHexTile20").gameObject;
@@ -95,8 +92,7 @@ public class ActionTests
 	[Fact]
 	public void ChargingArtilleryTakesAFreeHitAndTheHex()
 	{
-		GameManager oGameManager = Play.FromMenu("tArcola", "loadFrance");
-		Play.Ready();
+		GameManager oGameManager = Play.Arcola();
 		Unit line = Play.On("oHexTile21");
 		Play.Place(line, "oHexTile36");
 		Unit gun = Play.On("oHexTile46");
@@ -116,8 +112,7 @@ public class ActionTests
 	[Fact]
 	public void ChargingAGarrisonThroughItsMarkerCostsTheAttackerAFigureFirst()
 	{
-		GameManager oGameManager = Play.FromMenu("tArcola", "loadFrance");
-		Play.Ready();
+		GameManager oGameManager = Play.Arcola();
 		Unit line = Play.On("oHexTile21");
 		Play.Place(line, "oHexTile54");
 		Unit defender = Play.On("oHexTile55");
@@ -136,8 +131,7 @@ public class ActionTests
 	[Fact]
 	public void AMeleeRollsUntilOneSideIsGone()
 	{
-		GameManager oGameManager = Play.FromMenu("tArcola", "loadFrance");
-		Play.Ready();
+		GameManager oGameManager = Play.Arcola();
 		Unit cavalry = Play.On("oHexTile60");
 		Play.Place(cavalry, "oHexTile54");
 		Unit line = Play.On("oHexTile55");

@@ -14,8 +14,7 @@ public class EndTurnTests
 	[Fact]
 	public void EndTurnQueuesTheAIWhichMovesThenBothSidesFire()
 	{
-		GameManager oGameManager = Play.FromMenu("tArcola", "loadFrance");
-		Play.Ready();
+		GameManager oGameManager = Play.Arcola();
 		Unit waiting = Play.On("oHexTile10");
 		waiting.turnsToWaitUntilNextMove = 2;
 		Play.Click(Play.On("oHexTile21").name);
@@ -108,8 +107,7 @@ public class EndTurnTests
 	[Fact]
 	public void DestroyingTheAIArmyWinsWithTheVictoryTrack()
 	{
-		GameManager oGameManager = Play.FromMenu("tArcola", "loadFrance");
-		Play.Ready();
+		GameManager oGameManager = Play.Arcola();
 		foreach (Unit oUnit in Play.Units("Coalition")) Play.Remove(oUnit);
 		Play.Click("btnEndTurn");
 		Assert.True(oGameManager.bGameOver && oGameManager.disablePlayerControls);
@@ -142,8 +140,7 @@ public class EndTurnTests
 	[Fact]
 	public void LosingThePlayersArmyLosesWithoutMusicWhenItIsOff()
 	{
-		GameManager oGameManager = Play.FromMenu("tArcola", "loadFrance");
-		Play.Ready();
+		GameManager oGameManager = Play.Arcola();
 		Play.Click("music");
 		foreach (Unit oUnit in Play.Units("France")) Play.Remove(oUnit);
 		Play.Click("btnEndTurn");
@@ -154,8 +151,7 @@ public class EndTurnTests
 	[Fact]
 	public void AITurnMovesEachReadyAIUnitThenStartsTheFirePhase()
 	{
-		GameManager oGameManager = Play.FromMenu("tArcola", "loadFrance");
-		Play.Ready();
+		GameManager oGameManager = Play.Arcola();
 		AIPlayer oAIPlayer = new GameObject("AIPlayer").AddComponent<AIPlayer>();
 		Unit gun = Play.On("oHexTile46");
 		oAIPlayer.StartCoroutine(oAIPlayer.AITurn());

@@ -28,8 +28,7 @@ public class FireTests
 	[Fact]
 	public void ArtilleryMarksTargetsInRangeAndAClickFires()
 	{
-		Play.FromMenu("tArcola", "loadFrance");
-		Play.Ready();
+		Play.Arcola();
 		Unit gun = Play.On("oHexTile12");
 		Unit target = Enemy("oHexTile32");
 		Play.Click(gun.name);
@@ -83,8 +82,7 @@ public class FireTests
 	[Fact]
 	public void SceneryInTheWayBlocksTheShotBeforeAnyRoll()
 	{
-		GameManager oGameManager = Play.FromMenu("tArcola", "loadFrance");
-		Play.Ready();
+		GameManager oGameManager = Play.Arcola();
 		Unit gun = Play.On("oHexTile12");
 		Unit target = Enemy("oHexTile32");
 		Object.Instantiate(oGameManager.housei).transform.position = Play.Tile("oHexTile22").transform.position;

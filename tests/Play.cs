@@ -37,6 +37,14 @@ static class Play
 		return Manager;
 	}
 
+	// Arcola as France from the menu, with the move-phase pop-up clicked away.
+	public static GameManager Arcola()
+	{
+		FromMenu("tArcola", "loadFrance");
+		Ready();
+		return Manager;
+	}
+
 	// Behind the demo gate: the test fills StartGameParameters as the menu would, and loads Field.
 	public static GameManager Behind(string battle, string faction, string aiFaction, Action<StartGameParameters> more = null)
 	{

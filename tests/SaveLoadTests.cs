@@ -21,8 +21,7 @@ public class SaveLoadTests
 	[Fact]
 	public void SaveWritesTheHeaderAndAUnitLineEachAIFirst()
 	{
-		GameManager oGameManager = Play.FromMenu("tArcola", "loadFrance");
-		Play.Ready();
+		GameManager oGameManager = Play.Arcola();
 		File.Delete(SaveFile);
 		oGameManager.turn = 3;
 		oGameManager.playerVPTotal = 40;
@@ -101,8 +100,7 @@ public class SaveLoadTests
 	[Fact]
 	public void ALowerSavedStrengthTakesFiguresAway()
 	{
-		GameManager oGameManager = Play.FromMenu("tArcola", "loadFrance");
-		Play.Ready();
+		GameManager oGameManager = Play.Arcola();
 		Play.On("oHexTile21").strength = 2;
 		Play.Click("btnSave");
 		Play.Scene("StartMenu");

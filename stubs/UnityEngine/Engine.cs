@@ -93,7 +93,7 @@ namespace UnityEngine
 			foreach (Coroutine co in coroutines.ToArray())
 			{
 				if (co.done || !co.owner.Alive) { co.done = true; continue; }
-				if (frameCount >= co.resumeFrame && Time.time >= co.resumeTime && (co.waitingFor == null || co.waitingFor.done)) Step(co);
+				if (frameCount >= co.resumeFrame && Time.time >= co.resumeTime) Step(co);
 			}
 			coroutines.RemoveAll(co => co.done);
 			foreach (Component c in SceneComponents()) if (c.started) Send(c, "LateUpdate");
@@ -213,7 +213,6 @@ namespace UnityEngine
 
 		static void Step(Coroutine co)
 		{
-			co.waitingFor = null;
 			try
 			{
 				if (!co.routine.MoveNext()) { co.done = true; return; }
@@ -230,7 +229,6 @@ namespace UnityEngine
 			co.resumeFrame = frameCount + 1;
 			co.resumeTime = 0f;
 			if (co.routine.Current is WaitForSeconds wait) co.resumeTime = Time.time + wait.seconds;
-			if (co.routine.Current is Coroutine inner) co.waitingFor = inner;
 		}
 
 		internal static void Destroy(Object o, float t)

@@ -241,7 +241,6 @@ namespace UnityEngine
 		internal bool done;
 		internal int resumeFrame;
 		internal float resumeTime;
-		internal Coroutine waitingFor;
 	}
 
 	public class WaitForSeconds
