@@ -74,6 +74,7 @@ public class ArcolaGenerator : MonoBehaviour {
 					newHextile.transform.position = new Vector3 (j * widthForOffsetHex, 0, heightForOffsetHex + i * widthForOffsetHouses);
 					newHextile.gameObject.name = "oHexTile" + i.ToString () + j.ToString ();
 					newHextile.gameObject.GetComponent<Tile>().victoryPoint = true;
+					newHextile.gameObject.GetComponent<Tile>().victoryPointValue = 100;
 					newHextile.transform.Rotate (new Vector3 (0, -120, 0));
 					// The tag lets other code find the objective by tag lookup.
 					newHextile.gameObject.tag = "VictoryPoint";

@@ -120,8 +120,8 @@ public class EndTurnTests
 	}
 
 	[Theory]
-	[InlineData(0, 0, "victoryFrance", "franceVictoryTrack")]
-	[InlineData(0, 30, "defeatFrance", "austriaVictoryTrack")]
+	[InlineData(100, 0, "victoryFrance", "franceVictoryTrack")]
+	[InlineData(99, 0, "defeatFrance", "austriaVictoryTrack")]
 	public void TurnTwentyGoesToTheScoreLeader(int franceScore, int coalitionScore, string image, string track)
 	{
 		GameManager oGameManager = Play.FromMenu("tArcola", "loadFrance");
@@ -132,6 +132,7 @@ public class EndTurnTests
 		Play.Ready();
 		Play.Click("btnEndTurn");
 		Assert.Equal(20, oGameManager.turn);
+		Assert.Equal(100, oGameManager.playerAIVPTotal);
 		Assert.Equal(image, oGameManager.imageGameOver.name);
 		Assert.Equal(track, oGameManager.GetComponent<AudioSource>().clip.name);
 		Assert.True(oGameManager.bGameOver);
