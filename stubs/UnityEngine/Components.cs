@@ -93,7 +93,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public float distance { get; internal set; }
 	}
 
 	public static class Physics
@@ -124,7 +123,7 @@ namespace UnityEngine
 					far = Math.Min(far, Math.Max(t1, t2));
 					miss = near > far;
 				}
-				if (!miss) hits.Add(new RaycastHit { collider = box, distance = near });
+				if (!miss) hits.Add(new RaycastHit { collider = box });
 			}
 			return hits.ToArray();
 		}
