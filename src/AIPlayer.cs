@@ -60,7 +60,7 @@ public class AIPlayer : MonoBehaviour {
 		try{
 			oGameManager = GameObject.Find("GameManager").GetComponent<GameManager> ();
 			GameObject[] oEligibleTilePool = GameObject.FindGameObjectsWithTag ("AIMoveTileSet");
-			GameObject oMinTile = new GameObject ();
+			GameObject oMinTile = null;
 			// Starts at 999, so a tile 999 or more units away is never chosen.
 			float fMinDistance = 999;
 			float fTempMinDistance = 999;
@@ -88,8 +88,7 @@ public class AIPlayer : MonoBehaviour {
 				}
 
 			}
-			// With no eligible tile, oMinTile is the empty object created above. GetComponent then
-			// returns null and the exception is logged below.
+			// With no eligible tile, oMinTile stays null and the exception is logged below.
 			pSelectedAIUnit.Move (oMinTile.GetComponent<EligibleTile>().location.gameObject, true, 0);
 		} 
 		catch (System.Exception error){

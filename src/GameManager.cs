@@ -493,7 +493,7 @@ public class GameManager : MonoBehaviour {
 				oStartGameParameters.AIFactionVictoryImage = defeatAustria;
 				oStartGameParameters.playerFactionVictoryImage = victoryAustria;
 				oStartGameParameters.playerFactionVictoryTrack = russiaVictoryTrack;
-				oStartGameParameters.playerAIFactionVictoryTrack = austriaVictoryTrack;
+				oStartGameParameters.playerAIFactionVictoryTrack = franceVictoryTrack;
 			}
 			//Generate Telnitz here
 			TelnitzGenerator TelnitzLoader = new TelnitzGenerator();
@@ -652,10 +652,10 @@ public class GameManager : MonoBehaviour {
 					if(lAllAIUnitsMaster[0].turnsToWaitUntilNextMove - lAllAIUnitsMaster[0].extraMoves<=0){
 						object[] eligibleTilesArray = GameObject.FindGameObjectsWithTag("AIMoveTileSet");	
 						// The 999 starting distance means any eligible tile found is closer. If no
-						// tile carries EligibleTile, choice stays a bare object, and the Move call
-						// below throws NullReferenceException, which the outer handler treats by
+						// tile carries EligibleTile, choice stays null, and the Move call below
+						// throws NullReferenceException, which the outer handler treats by
 						// dropping the head unit.
-						GameObject choice = new GameObject();
+						GameObject choice = null;
 						float minimumDistance = 999f;
 						float tempDistance = 999f;
 						foreach (GameObject go in eligibleTilesArray) {
@@ -704,6 +704,10 @@ public class GameManager : MonoBehaviour {
 			lAllAIUnitsMaster.RemoveAt(0);
 			//next AI patch
 			iAIHeadCount++;
+			if (iAIHeadCount == iAIHeadCountTurnStart) {
+				iAIHeadCount = 0;
+				bStartFirePhase = true;
+			}
 		}catch(Exception e){ //retry when problematic units are removed
 			Debug.Log ("Error in GameManager Update remove top AIList element "  + e.ToString());
 		}
@@ -959,7 +963,7 @@ void OnGUI() {
 			//Move should resemble player movement as much as possible.
 			//choose move, not eligible tile display
 			object[] eligibleTilesArray = GameObject.FindGameObjectsWithTag("AIMoveTileSet");	
-			GameObject choice = new GameObject();
+			GameObject choice = null;
 			float minimumDistance = 999f;
 			float tempDistance = 999f;
 			foreach (GameObject go in eligibleTilesArray) {
@@ -1199,9 +1203,10 @@ void OnGUI() {
 		return x;
 	}
 	public int rollD8(string caller = "") {
-		int x = System.Convert.ToInt32 (UnityEngine.Random.Range (1, 7));
+		// Returns 1 to 8.
+		int x = System.Convert.ToInt32 (UnityEngine.Random.Range (1, 9));
 		Thread.Sleep (10);
-		Debug.Log (caller + " Roll D6 " + x);
+		Debug.Log (caller + " Roll D8 " + x);
 		return x;
 	}
 	public int rollD30(string caller = "") {
@@ -1212,7 +1217,8 @@ void OnGUI() {
 		return x;
 	}
 	public int rollD100(string caller = "") {
-		int x = System.Convert.ToInt32 (UnityEngine.Random.Range (0, 99));
+		// Returns 0 to 99.
+		int x = System.Convert.ToInt32 (UnityEngine.Random.Range (0, 100));
 		Thread.Sleep (10);
 		Debug.Log(caller + " Roll D100 " + x);
 		return x;

@@ -273,7 +273,7 @@ public class MenuManager : MonoBehaviour
 						tLoad);
 				}
 				// The size index cycles 1 to 4. Any value outside 2 to 4 falls to the last branch,
-				// which resets it to 1 with an 8x8 map. That includes 5 and 6 from the randomize
+				// which resets it to 1 with an 8x8 map. That includes 5 to 8 from the randomize
 				// button.
 				if (GUI.Button (new Rect (Screen.width / 4, 0 * (Screen.height / 8), Screen.width / 4, Screen.height / 8), tCustMapSizeShow)) {
 					iCustMapSizeIndex++;
@@ -380,7 +380,7 @@ public class MenuManager : MonoBehaviour
 				if (GUI.Button (new Rect (2*(Screen.width/4)+3*(Screen.width/12), 2*(Screen.height/8), Screen.width/12, Screen.height / 8), tCustMapHouseObstacle)) {
 					iCustMapHouseObstacleCount++;
 				}
-				// House obstacles cycle 0 to 4. A randomized value of 5 or 6 is wrapped to 0 here
+				// House obstacles cycle 0 to 4. A randomized value of 5 to 8 is wrapped to 0 here
 				// on the next pass.
 				if (iCustMapHouseObstacleCount>4){
 					iCustMapHouseObstacleCount=0;
@@ -1089,12 +1089,12 @@ public class MenuManager : MonoBehaviour
 		return theroll;
 	}
 	/// <summary>
-	/// Range(1,7) returns 1 to 6.
+	/// Range(1,9) returns 1 to 8.
 	/// </summary>
 	public int rollD8(string caller = ""){
-		int theroll = Convert.ToInt32(UnityEngine.Random.Range(1,7));
+		int theroll = Convert.ToInt32(UnityEngine.Random.Range(1,9));
 		System.Threading.Thread.Sleep(10);
-		Debug.Log (caller+" Roll D6 "+theroll);
+		Debug.Log (caller+" Roll D8 "+theroll);
 		return theroll;
 	}
 	/// <summary>
@@ -1107,10 +1107,10 @@ public class MenuManager : MonoBehaviour
 		return theroll;
 	}
 	/// <summary>
-	/// Range(0,99) returns 0 to 98.
+	/// Range(0,100) returns 0 to 99.
 	/// </summary>
 	public int rollD100(string caller = ""){
-		int theroll = Convert.ToInt32(UnityEngine.Random.Range(0,99));
+		int theroll = Convert.ToInt32(UnityEngine.Random.Range(0,100));
 		System.Threading.Thread.Sleep(10);
 		Debug.Log (caller+" Roll D100 "+theroll);
 		return theroll;

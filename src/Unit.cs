@@ -149,10 +149,11 @@ public class Unit : MonoBehaviour
                 units = oGameManager.getPlayerUnits();
                 foreach (Unit oUnit in units)
                 {
-                    // The end-turn flash is raised once the summed wait of all player units is at
-                    // least the number of player units. Example: three units with waits 1, 0 and 2
-                    // give a sum of 3, which is at least 3, so it flashes.
-                    iTurnsUntilNextMove += oUnit.turnsToWaitUntilNextMove;
+                    // The end-turn flash is raised once every player unit has to wait, so none of
+                    // them can be offered move tiles. Example: three units with waits 1, 0 and 2
+                    // give a count of 2, which is below 3, so it does not flash.
+                    if (oUnit.turnsToWaitUntilNextMove - oUnit.extraMoves > 0)
+                        iTurnsUntilNextMove++;
                     iUnitsThatHaveMoved++;
                 }
                 if (iTurnsUntilNextMove >= iUnitsThatHaveMoved)
@@ -555,9 +556,9 @@ public class Unit : MonoBehaviour
         //let's make sure a mountain or something isn't in the way
         RaycastHit[] hits;
         float iRangeToTarget = Vector3.Distance(this.transform.position, pTarget.transform.position);
-        // The ray starts 0.5 above the shooter and is cast as far as the centre-to-centre
-        // distance.
-        hits = Physics.RaycastAll(this.transform.position + new Vector3(0, 0.5f, 0), pTarget.transform.position - this.transform.position + new Vector3(0, 0.5f, 0), iRangeToTarget);
+        // The ray starts 0.5 above the shooter, points at 0.5 above the target and is cast as far
+        // as the centre-to-centre distance.
+        hits = Physics.RaycastAll(this.transform.position + new Vector3(0, 0.5f, 0), pTarget.transform.position - this.transform.position, iRangeToTarget);
 
         bool bInGarrison = pTarget.GetComponent<Unit>().localTile.GetComponent<Tile>().garrisonPoint;
         bool bInCover = pTarget.GetComponent<Unit>().localTile.GetComponent<Tile>().cover;
@@ -803,11 +804,6 @@ public class Unit : MonoBehaviour
         }
         catch (Exception e)
         {
-            StartCoroutine(Hit(pTarget));
-            Debug.Log("Hit! called from exception");
-            oShowHitDisplay.normal.textColor = Color.yellow;
-            showHitMessage = "Hit!";
-            showHitD6 = true;
             Debug.Log(e.ToString());
         }
     }
@@ -1561,9 +1557,7 @@ public class Unit : MonoBehaviour
                     tempString = victoryPointCollection[0].gameObject;
                 }
 
-                // garrisonRange is measured to the victory point, not to the garrison, so both
-                // range conditions test the same distance.
-                float garrisonRange = Vector3.Distance(this.transform.position, victoryPointCollection[0].transform.position);
+                float garrisonRange = Vector3.Distance(this.transform.position, garrisonCollection[0].transform.position);
                 if ((victoryPointRange < 5) && (garrisonRange < 5) && (garrisonCollection.Length > 0)
                     && (garrisonCollection[0].GetComponent<Tile>().occupant.faction != faction))
                 {
@@ -1678,17 +1672,22 @@ public class Unit : MonoBehaviour
         GameObject[] oEligibleTiles;
         if (this.faction == oGameManager.playerFaction)
         {
-            this.GenerateMoveTiles();
+            if (oGameManager.bLargeMap)
+                this.GenerateMoveTilesLargeMap();
+            else
+                this.GenerateMoveTiles();
             oEligibleTiles = GameObject.FindGameObjectsWithTag("MoveTileSet");
         }
         else
         {
-            this.GenerateMoveTiles(true);
+            if (oGameManager.bLargeMap)
+                this.GenerateMoveTilesLargeMap(true);
+            else
+                this.GenerateMoveTiles(true);
             oEligibleTiles = GameObject.FindGameObjectsWithTag("AIMoveTileSet");
         }
-        // If no eligible tile is found, destinationTile is a fresh object with no EligibleTile,
-        // and the distance check after the loop throws.
-        GameObject destinationTile = new GameObject();
+        // If no eligible tile is found, destinationTile stays null and the unit stays where it is.
+        GameObject destinationTile = null;
         float range = 0;
         float bestRange = 0;
 
@@ -1712,7 +1711,7 @@ public class Unit : MonoBehaviour
             }
         }
 
-        if (Vector3.Distance(instigator.GetComponent<Unit>().localTile.transform.position, destinationTile.GetComponent<EligibleTile>().transform.position) >= Vector3.Distance(instigator.GetComponent<Unit>().localTile.transform.position, localTile.transform.position))
+        if ((destinationTile != null) && Vector3.Distance(instigator.GetComponent<Unit>().localTile.transform.position, destinationTile.GetComponent<EligibleTile>().transform.position) >= Vector3.Distance(instigator.GetComponent<Unit>().localTile.transform.position, localTile.transform.position))
         {
             Move(destinationTile.GetComponent<EligibleTile>().location.gameObject, true, 0);
         }

@@ -90,6 +90,19 @@ public class ActionTests
 	}
 
 	[Fact]
+	public void OneLongWaitDoesNotFlashEndTurnWhileOtherUnitsCanMove()
+	{
+		GameManager oGameManager = Play.Arcola();
+		Play.On("oHexTile10").turnsToWaitUntilNextMove = Play.Units("France").Length;
+		Unit line = Play.On("oHexTile21");
+		Play.Click(line.name);
+		Play.Click("A");
+		Engine.Wait(1.5f);
+		Assert.Same(line, Play.On("oHexTile11"));
+		Assert.False(oGameManager.bEndTurnFlash);
+	}
+
+	[Fact]
 	public void ChargingArtilleryTakesAFreeHitAndTheHex()
 	{
 		GameManager oGameManager = Play.Arcola();

@@ -86,6 +86,30 @@ public class EndTurnTests
 	}
 
 	[Fact]
+	public void InfantryNearAnOpenVictoryPointHeadsForItAndNotForAFarGarrison()
+	{
+		Play.FromMenu("tArcola", "loadFrance");
+		Play.Remove(Play.On("oHexTile55"));
+		Play.Tile("oHexTile55").victoryPointPlayerAI = false;
+		Play.Tile("oHexTile12").tag = "garrison";
+		Unit line = Play.On("oHexTile66");
+		line.bAIDefensiveStance = false;
+		line.AIFactor2();
+		Assert.Equal("oHexTile55", line.AIMovementObjective.name);
+	}
+
+	[Fact]
+	public void AnAIUnitWithNoMoveTileStillEndsTheAIMovePhase()
+	{
+		GameManager oGameManager = Play.Arcola();
+		foreach (Unit oUnit in Play.Units("Coalition")) if (oUnit != Play.On("oHexTile46")) Play.Remove(oUnit);
+		foreach (Tile oTile in Play.Tiles()) oTile.occupied = true;
+		Play.Click("btnEndTurn");
+		WaitFor(() => oGameManager.bPlayerFirePhase, 10f);
+		Assert.Contains(Engine.Log, l => l.StartsWith("Null Reference Exception"));
+	}
+
+	[Fact]
 	public void CavalryHeadsForTheNearestOpenEnemyAndAWaitingUnitIsChargedATurn()
 	{
 		GameManager oGameManager = Play.FromMenu("tArcola", "loadFrance");

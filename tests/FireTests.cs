@@ -79,13 +79,16 @@ public class FireTests
 		Assert.Equal(result, (shooter.tDamage == null ? "none" : shooter.tDamage.name) + " " + (4 - target.strength));
 	}
 
-	[Fact]
-	public void SceneryInTheWayBlocksTheShotBeforeAnyRoll()
+	// A house of full height, and one sunk until its top is just above the shot's height of 0.5.
+	[Theory]
+	[InlineData(0f)]
+	[InlineData(-2.45f)]
+	public void SceneryInTheWayBlocksTheShotBeforeAnyRoll(float houseY)
 	{
 		GameManager oGameManager = Play.Arcola();
 		Unit gun = Play.On("oHexTile12");
 		Unit target = Enemy("oHexTile32");
-		Object.Instantiate(oGameManager.housei).transform.position = Play.Tile("oHexTile22").transform.position;
+		Object.Instantiate(oGameManager.housei).transform.position = Play.Tile("oHexTile22").transform.position + new Vector3(0f, houseY, 0f);
 		Play.Click(gun.name);
 		int logged = Engine.Log.Count;
 		Play.Click(target.name);
@@ -110,6 +113,35 @@ public class FireTests
 		Assert.Equal(3, target.turnsToWaitUntilNextMove);
 		Assert.Equal(2, target.strength);
 		Assert.Empty(Play.Tagged("AIMoveTileSet"));
+	}
+
+	[Fact]
+	public void ARoutWithNowhereToGoCostsTwoTurnsAndNoExtraHit()
+	{
+		Play.FromMenu("tArcola", "loadFrance");
+		Unit cavalry = Play.On("oHexTile60");
+		Unit target = Enemy("oHexTile50");
+		foreach (Tile oTile in Play.Tiles()) oTile.occupied = true;
+		Rolls(6);
+		cavalry.Fire(target.gameObject);
+		Engine.Wait(0.3f);
+		Assert.Same(target, Play.On("oHexTile50"));
+		Assert.Equal(2, target.turnsToWaitUntilNextMove);
+		Assert.Equal(2, target.strength);
+	}
+
+	[Fact]
+	public void ARoutOnALargeMapMovesTheTargetAway()
+	{
+		Play.Behind("Random", "France", "Britain", p => { p.bLargeMap = true; p.iCustMaphDim = p.iCustMapiDim = 12; p.sCustMapType = "Field"; p.iCustMapPlayerCav = 1; p.iCustMapAICav = 1; });
+		Unit shooter = Play.Units("France")[0], target = Play.Units("Britain")[0];
+		Play.Place(target, "oHexTile1515");
+		Play.Place(shooter, "oHexTile1615");
+		Rolls(6);
+		shooter.Fire(target.gameObject);
+		Engine.Wait(0.3f);
+		Assert.NotEqual("oHexTile1515", target.localTile.name);
+		Assert.True(Vector3.Distance(target.localTile.transform.position, shooter.transform.position) > 2f);
 	}
 
 	[Fact]

@@ -20,6 +20,7 @@ public class GatedBattleTests
 		oGameManager = Play.Behind("Telnitz", "Coalition", "France");
 		Assert.Equal("flagRussia", oGameManager.playerFlag.name);
 		Assert.Equal("flagFrance", oGameManager.playerAIFlag.name);
+		Assert.Equal("franceVictoryTrack", oGameManager.oStartGameParameters.playerAIFactionVictoryTrack.name);
 	}
 
 	[Fact]

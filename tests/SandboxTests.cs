@@ -20,6 +20,29 @@ public class SandboxTests
 		for (int i = 0; i < times; i++) Play.Click(name);
 	}
 
+	// A seed whose first draw from [min, max) is the value wanted.
+	static void Draws(int min, int max, int value)
+	{
+		int seed = 0;
+		while (new System.Random(seed).Next(min, max) != value) seed++;
+		Random.InitState(seed);
+	}
+
+	[Fact]
+	public void TheEightAndHundredSidedDiceReachTheirTopFaces()
+	{
+		MenuManager oMenu = Sandbox();
+		Draws(1, 9, 8);
+		Assert.Equal(8, oMenu.rollD8());
+		Draws(0, 100, 99);
+		Assert.Equal(99, oMenu.rollD100());
+		GameManager oGameManager = Play.Arcola();
+		Draws(1, 9, 8);
+		Assert.Equal(8, oGameManager.rollD8());
+		Draws(0, 100, 99);
+		Assert.Equal(99, oGameManager.rollD100());
+	}
+
 	[Fact]
 	public void MapButtonsCycleTheirValues()
 	{
