@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -224,7 +225,7 @@ public class ArcolaGenerator : MonoBehaviour {
 			// Save lines are '|' separated. Field 0 holds an id, field 1 the faction and type
 			// text, 2 strength, 3 tile name, 4 rotation, 5 turns to wait, 6 fired.
 			string path = Application.persistentDataPath + "/savedata.txt";
-			StreamReader reader = new StreamReader (path);
+			using StreamReader reader = new StreamReader (path);
 			while (!reader.EndOfStream) {
 				GameObject newHextile;
 				GameObject newUnit;
@@ -256,12 +257,12 @@ public class ArcolaGenerator : MonoBehaviour {
 						// Rotation is stored as "(x, y, z, w)". The brackets are stripped and the
 						// values split on commas in that order.
 						string squaternions = totalLine.Split ('|') [4].Replace ("(", string.Empty).Replace (")", string.Empty);
-						// Convert.ToDecimal parses with the current culture, so a decimal
-						// separator differing from the one written can fail or misread.
-						newUnit.transform.rotation = new Quaternion ((float)System.Convert.ToDecimal (squaternions.Split (',') [0]),
-							(float)System.Convert.ToDecimal (squaternions.Split (',') [1]),
-							(float)System.Convert.ToDecimal (squaternions.Split (',') [2]),
-							(float)System.Convert.ToDecimal (squaternions.Split (',') [3]));
+						// Convert.ToDecimal parses with the invariant culture, the '.' separator the
+						// save is written with, whatever the machine's culture.
+						newUnit.transform.rotation = new Quaternion ((float)System.Convert.ToDecimal (squaternions.Split (',') [0], CultureInfo.InvariantCulture),
+							(float)System.Convert.ToDecimal (squaternions.Split (',') [1], CultureInfo.InvariantCulture),
+							(float)System.Convert.ToDecimal (squaternions.Split (',') [2], CultureInfo.InvariantCulture),
+							(float)System.Convert.ToDecimal (squaternions.Split (',') [3], CultureInfo.InvariantCulture));
 					}
 
 					if (totalLine.Split ('|') [1].Contains ("Cav")) {
@@ -278,10 +279,10 @@ public class ArcolaGenerator : MonoBehaviour {
 						newHextile.gameObject.GetComponent<Tile> ().occupied = true;
 						newHextile.gameObject.GetComponent<Tile> ().occupant = newUnit.gameObject.GetComponent<Unit> ();
 						string squaternions = totalLine.Split ('|') [4].Replace ("(", string.Empty).Replace (")", string.Empty);
-						newUnit.transform.rotation = new Quaternion ((float)System.Convert.ToDecimal (squaternions.Split (',') [0]),
-							(float)System.Convert.ToDecimal (squaternions.Split (',') [1]),
-							(float)System.Convert.ToDecimal (squaternions.Split (',') [2]),
-							(float)System.Convert.ToDecimal (squaternions.Split (',') [3]));
+						newUnit.transform.rotation = new Quaternion ((float)System.Convert.ToDecimal (squaternions.Split (',') [0], CultureInfo.InvariantCulture),
+							(float)System.Convert.ToDecimal (squaternions.Split (',') [1], CultureInfo.InvariantCulture),
+							(float)System.Convert.ToDecimal (squaternions.Split (',') [2], CultureInfo.InvariantCulture),
+							(float)System.Convert.ToDecimal (squaternions.Split (',') [3], CultureInfo.InvariantCulture));
 					}
 
 					if (totalLine.Split ('|') [1].Contains ("Art")) {
@@ -298,10 +299,10 @@ public class ArcolaGenerator : MonoBehaviour {
 						newHextile.gameObject.GetComponent<Tile> ().occupied = true;
 						newHextile.gameObject.GetComponent<Tile> ().occupant = newUnit.gameObject.GetComponent<Unit> ();
 						string squaternions = totalLine.Split ('|') [4].Replace ("(", string.Empty).Replace (")", string.Empty);
-						newUnit.transform.rotation = new Quaternion ((float)System.Convert.ToDecimal (squaternions.Split (',') [0]),
-							(float)System.Convert.ToDecimal (squaternions.Split (',') [1]),
-							(float)System.Convert.ToDecimal (squaternions.Split (',') [2]),
-							(float)System.Convert.ToDecimal (squaternions.Split (',') [3]));
+						newUnit.transform.rotation = new Quaternion ((float)System.Convert.ToDecimal (squaternions.Split (',') [0], CultureInfo.InvariantCulture),
+							(float)System.Convert.ToDecimal (squaternions.Split (',') [1], CultureInfo.InvariantCulture),
+							(float)System.Convert.ToDecimal (squaternions.Split (',') [2], CultureInfo.InvariantCulture),
+							(float)System.Convert.ToDecimal (squaternions.Split (',') [3], CultureInfo.InvariantCulture));
 					}
 				} else {
 					if (totalLine.Split ('|') [1].Contains ("Line")) {
@@ -318,10 +319,10 @@ public class ArcolaGenerator : MonoBehaviour {
 						newHextile.gameObject.GetComponent<Tile> ().occupied = true;
 						newHextile.gameObject.GetComponent<Tile> ().occupant = newUnit.gameObject.GetComponent<Unit> ();
 						string squaternions = totalLine.Split ('|') [4].Replace ("(", string.Empty).Replace (")", string.Empty);
-						newUnit.transform.rotation = new Quaternion ((float)System.Convert.ToDecimal (squaternions.Split (',') [0]),
-							(float)System.Convert.ToDecimal (squaternions.Split (',') [1]),
-							(float)System.Convert.ToDecimal (squaternions.Split (',') [2]),
-							(float)System.Convert.ToDecimal (squaternions.Split (',') [3]));
+						newUnit.transform.rotation = new Quaternion ((float)System.Convert.ToDecimal (squaternions.Split (',') [0], CultureInfo.InvariantCulture),
+							(float)System.Convert.ToDecimal (squaternions.Split (',') [1], CultureInfo.InvariantCulture),
+							(float)System.Convert.ToDecimal (squaternions.Split (',') [2], CultureInfo.InvariantCulture),
+							(float)System.Convert.ToDecimal (squaternions.Split (',') [3], CultureInfo.InvariantCulture));
 					}
 
 					if (totalLine.Split ('|') [1].Contains ("Cav")) {
@@ -338,10 +339,10 @@ public class ArcolaGenerator : MonoBehaviour {
 						newHextile.gameObject.GetComponent<Tile> ().occupied = true;
 						newHextile.gameObject.GetComponent<Tile> ().occupant = newUnit.gameObject.GetComponent<Unit> ();
 						string squaternions = totalLine.Split ('|') [4].Replace ("(", string.Empty).Replace (")", string.Empty);
-						newUnit.transform.rotation = new Quaternion ((float)System.Convert.ToDecimal (squaternions.Split (',') [0]),
-							(float)System.Convert.ToDecimal (squaternions.Split (',') [1]),
-							(float)System.Convert.ToDecimal (squaternions.Split (',') [2]),
-							(float)System.Convert.ToDecimal (squaternions.Split (',') [3]));
+						newUnit.transform.rotation = new Quaternion ((float)System.Convert.ToDecimal (squaternions.Split (',') [0], CultureInfo.InvariantCulture),
+							(float)System.Convert.ToDecimal (squaternions.Split (',') [1], CultureInfo.InvariantCulture),
+							(float)System.Convert.ToDecimal (squaternions.Split (',') [2], CultureInfo.InvariantCulture),
+							(float)System.Convert.ToDecimal (squaternions.Split (',') [3], CultureInfo.InvariantCulture));
 					}
 					if (totalLine.Split ('|') [1].Contains ("Art")) {
 						string stileName = totalLine.Split ('|') [3];
@@ -357,10 +358,10 @@ public class ArcolaGenerator : MonoBehaviour {
 						newHextile.gameObject.GetComponent<Tile> ().occupied = true;
 						newHextile.gameObject.GetComponent<Tile> ().occupant = newUnit.gameObject.GetComponent<Unit> ();
 						string squaternions = totalLine.Split ('|') [4].Replace ("(", string.Empty).Replace (")", string.Empty);
-						newUnit.transform.rotation = new Quaternion ((float)System.Convert.ToDecimal (squaternions.Split (',') [0]),
-							(float)System.Convert.ToDecimal (squaternions.Split (',') [1]),
-							(float)System.Convert.ToDecimal (squaternions.Split (',') [2]),
-							(float)System.Convert.ToDecimal (squaternions.Split (',') [3]));
+						newUnit.transform.rotation = new Quaternion ((float)System.Convert.ToDecimal (squaternions.Split (',') [0], CultureInfo.InvariantCulture),
+							(float)System.Convert.ToDecimal (squaternions.Split (',') [1], CultureInfo.InvariantCulture),
+							(float)System.Convert.ToDecimal (squaternions.Split (',') [2], CultureInfo.InvariantCulture),
+							(float)System.Convert.ToDecimal (squaternions.Split (',') [3], CultureInfo.InvariantCulture));
 					}
 				}
 			}

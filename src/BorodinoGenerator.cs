@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using System.IO;
 using System;
@@ -809,7 +810,7 @@ public class BorodinoGenerator : MonoBehaviour
             // The save file lives in the per-user persistent data folder. This is the only file
             // this method reads, and it is read only when loadedFromSave is true.
             string path = Application.persistentDataPath + "/savedata.txt";
-            StreamReader reader = new StreamReader(path);
+            using StreamReader reader = new StreamReader(path);
             // Each line describes one unit, with fields split on '|'. Field 0 is a marker, field 1
             // the unit type, field 2 strength, field 3 the tile name, field 4 the rotation, field
             // 5 the turns to wait and field 6 the fired flag. A line with fewer than seven fields
@@ -868,7 +869,7 @@ public class BorodinoGenerator : MonoBehaviour
                             var UquaternionString = dataline.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
                             // Rotation is set outright rather than through Rotate, so the saved
                             // facing replaces the prefab's own rotation instead of adding to it.
-                            newUFrench.transform.rotation = new Quaternion((float)Convert.ToDecimal(UquaternionString.Split(',')[0]), (float)Convert.ToDecimal(UquaternionString.Split(',')[1]), (float)Convert.ToDecimal(UquaternionString.Split(',')[2]), (float)Convert.ToDecimal(UquaternionString.Split(',')[3]));
+                            newUFrench.transform.rotation = new Quaternion((float)Convert.ToDecimal(UquaternionString.Split(',')[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(UquaternionString.Split(',')[1], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(UquaternionString.Split(',')[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(UquaternionString.Split(',')[3], CultureInfo.InvariantCulture));
                         }
                         // Handled in the same way as the French line entry, but with the cavalry
                         // prefab.
@@ -888,7 +889,7 @@ public class BorodinoGenerator : MonoBehaviour
                             Ustart.gameObject.GetComponent<Tile>().occupied = true;
                             Ustart.gameObject.GetComponent<Tile>().occupant = newUFrench.gameObject.GetComponent<Unit>();
                             var UquaternionString = dataline.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                            newUFrench.transform.rotation = new Quaternion((float)Convert.ToDecimal(UquaternionString.Split(',')[0]), (float)Convert.ToDecimal(UquaternionString.Split(',')[1]), (float)Convert.ToDecimal(UquaternionString.Split(',')[2]), (float)Convert.ToDecimal(UquaternionString.Split(',')[3]));
+                            newUFrench.transform.rotation = new Quaternion((float)Convert.ToDecimal(UquaternionString.Split(',')[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(UquaternionString.Split(',')[1], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(UquaternionString.Split(',')[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(UquaternionString.Split(',')[3], CultureInfo.InvariantCulture));
                         }
                         // Handled in the same way as the French line entry, but with the artillery
                         // prefab.
@@ -908,7 +909,7 @@ public class BorodinoGenerator : MonoBehaviour
                             Ustart.gameObject.GetComponent<Tile>().occupied = true;
                             Ustart.gameObject.GetComponent<Tile>().occupant = newUFrench.gameObject.GetComponent<Unit>();
                             var UquaternionString = dataline.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                            newUFrench.transform.rotation = new Quaternion((float)Convert.ToDecimal(UquaternionString.Split(',')[0]), (float)Convert.ToDecimal(UquaternionString.Split(',')[1]), (float)Convert.ToDecimal(UquaternionString.Split(',')[2]), (float)Convert.ToDecimal(UquaternionString.Split(',')[3]));
+                            newUFrench.transform.rotation = new Quaternion((float)Convert.ToDecimal(UquaternionString.Split(',')[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(UquaternionString.Split(',')[1], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(UquaternionString.Split(',')[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(UquaternionString.Split(',')[3], CultureInfo.InvariantCulture));
                         }
                     }
                     else
@@ -933,7 +934,7 @@ public class BorodinoGenerator : MonoBehaviour
                             Ustart.gameObject.GetComponent<Tile>().occupied = true;
                             Ustart.gameObject.GetComponent<Tile>().occupant = newURussian.gameObject.GetComponent<Unit>();
                             var UquaternionString = dataline.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                            newURussian.transform.rotation = new Quaternion((float)Convert.ToDecimal(UquaternionString.Split(',')[0]), (float)Convert.ToDecimal(UquaternionString.Split(',')[1]), (float)Convert.ToDecimal(UquaternionString.Split(',')[2]), (float)Convert.ToDecimal(UquaternionString.Split(',')[3]));
+                            newURussian.transform.rotation = new Quaternion((float)Convert.ToDecimal(UquaternionString.Split(',')[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(UquaternionString.Split(',')[1], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(UquaternionString.Split(',')[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(UquaternionString.Split(',')[3], CultureInfo.InvariantCulture));
                         }
                         // Coalition cavalry is restored the same way as Coalition line units.
                         if (dataline.Split('|')[1].Contains("Cav"))
@@ -952,7 +953,7 @@ public class BorodinoGenerator : MonoBehaviour
                             Ustart.gameObject.GetComponent<Tile>().occupied = true;
                             Ustart.gameObject.GetComponent<Tile>().occupant = newURussian.gameObject.GetComponent<Unit>();
                             var UquaternionString = dataline.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                            newURussian.transform.rotation = new Quaternion((float)Convert.ToDecimal(UquaternionString.Split(',')[0]), (float)Convert.ToDecimal(UquaternionString.Split(',')[1]), (float)Convert.ToDecimal(UquaternionString.Split(',')[2]), (float)Convert.ToDecimal(UquaternionString.Split(',')[3]));
+                            newURussian.transform.rotation = new Quaternion((float)Convert.ToDecimal(UquaternionString.Split(',')[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(UquaternionString.Split(',')[1], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(UquaternionString.Split(',')[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(UquaternionString.Split(',')[3], CultureInfo.InvariantCulture));
                         }
                         // Coalition artillery is restored the same way as Coalition line units.
                         if (dataline.Split('|')[1].Contains("Art"))
@@ -971,7 +972,7 @@ public class BorodinoGenerator : MonoBehaviour
                             Ustart.gameObject.GetComponent<Tile>().occupied = true;
                             Ustart.gameObject.GetComponent<Tile>().occupant = newURussian.gameObject.GetComponent<Unit>();
                             var UquaternionString = dataline.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                            newURussian.transform.rotation = new Quaternion((float)Convert.ToDecimal(UquaternionString.Split(',')[0]), (float)Convert.ToDecimal(UquaternionString.Split(',')[1]), (float)Convert.ToDecimal(UquaternionString.Split(',')[2]), (float)Convert.ToDecimal(UquaternionString.Split(',')[3]));
+                            newURussian.transform.rotation = new Quaternion((float)Convert.ToDecimal(UquaternionString.Split(',')[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(UquaternionString.Split(',')[1], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(UquaternionString.Split(',')[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(UquaternionString.Split(',')[3], CultureInfo.InvariantCulture));
                         }
 
                         

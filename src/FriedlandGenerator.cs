@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using System;
 using System.IO;
@@ -433,7 +434,7 @@ public class FriedlandGenerator : MonoBehaviour {
             string path = Application.persistentDataPath + "/savedata.txt";
             // The file is read from persistentDataPath/savedata.txt. If it is missing, the
             // constructor throws.
-            StreamReader sr = new StreamReader(path);
+            using StreamReader sr = new StreamReader(path);
             
             //read each line
             while (!sr.EndOfStream)
@@ -486,9 +487,8 @@ public class FriedlandGenerator : MonoBehaviour {
                         string temp = line.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
                         // The saved rotation has the form "(x, y, z, w)". After the parentheses
                         // are removed it splits on ',' into four parts. Convert.ToDecimal reads
-                        // each part with the current culture, so the number format at load time
-                        // has to match the format used when the file was written.
-                        lUFrenchLineObject.transform.rotation = new Quaternion((float)Convert.ToDecimal(temp.Split(',')[0]), (float)Convert.ToDecimal(temp.Split(',')[1]), (float)Convert.ToDecimal(temp.Split(',')[2]), (float)Convert.ToDecimal(temp.Split(',')[3]));
+                        // each part with the invariant culture, the format the file is written in.
+                        lUFrenchLineObject.transform.rotation = new Quaternion((float)Convert.ToDecimal(temp.Split(',')[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(temp.Split(',')[1], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(temp.Split(',')[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(temp.Split(',')[3], CultureInfo.InvariantCulture));
 
                     }
 
@@ -522,7 +522,7 @@ public class FriedlandGenerator : MonoBehaviour {
                         //we had to save the unit's rotation as a unique serializable object with the 4 floats
                         //which presents the problem of being enclosed in braces, we are just ripping them out
                         string temp = line.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                        lUFrenchCavalryObject.transform.rotation = new Quaternion((float)Convert.ToDecimal(temp.Split(',')[0]), (float)Convert.ToDecimal(temp.Split(',')[1]), (float)Convert.ToDecimal(temp.Split(',')[2]), (float)Convert.ToDecimal(temp.Split(',')[3]));
+                        lUFrenchCavalryObject.transform.rotation = new Quaternion((float)Convert.ToDecimal(temp.Split(',')[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(temp.Split(',')[1], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(temp.Split(',')[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(temp.Split(',')[3], CultureInfo.InvariantCulture));
 
                     }
 
@@ -556,7 +556,7 @@ public class FriedlandGenerator : MonoBehaviour {
                         //we had to save the unit's rotation as a unique serializable object with the 4 floats
                         //which presents the problem of being enclosed in braces, we are just ripping them out
                         string temp = line.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                        lUFrenchArtilleryObject.transform.rotation = new Quaternion((float)Convert.ToDecimal(temp.Split(',')[0]), (float)Convert.ToDecimal(temp.Split(',')[1]), (float)Convert.ToDecimal(temp.Split(',')[2]), (float)Convert.ToDecimal(temp.Split(',')[3]));
+                        lUFrenchArtilleryObject.transform.rotation = new Quaternion((float)Convert.ToDecimal(temp.Split(',')[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(temp.Split(',')[1], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(temp.Split(',')[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(temp.Split(',')[3], CultureInfo.InvariantCulture));
 
                     }
 
@@ -598,7 +598,7 @@ public class FriedlandGenerator : MonoBehaviour {
                         //we had to save the unit's rotation as a unique serializable object with the 4 floats
                         //which presents the problem of being enclosed in braces, we are just ripping them out
                         string temp = line.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                        lURussianLineObject.transform.rotation = new Quaternion((float)Convert.ToDecimal(temp.Split(',')[0]), (float)Convert.ToDecimal(temp.Split(',')[1]), (float)Convert.ToDecimal(temp.Split(',')[2]), (float)Convert.ToDecimal(temp.Split(',')[3]));
+                        lURussianLineObject.transform.rotation = new Quaternion((float)Convert.ToDecimal(temp.Split(',')[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(temp.Split(',')[1], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(temp.Split(',')[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(temp.Split(',')[3], CultureInfo.InvariantCulture));
 
                     }
 
@@ -632,7 +632,7 @@ public class FriedlandGenerator : MonoBehaviour {
                         //we had to save the unit's rotation as a unique serializable object with the 4 floats
                         //which presents the problem of being enclosed in braces, we are just ripping them out
                         string temp = line.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                        lURussianCavalryObject.transform.rotation = new Quaternion((float)Convert.ToDecimal(temp.Split(',')[0]), (float)Convert.ToDecimal(temp.Split(',')[1]), (float)Convert.ToDecimal(temp.Split(',')[2]), (float)Convert.ToDecimal(temp.Split(',')[3]));
+                        lURussianCavalryObject.transform.rotation = new Quaternion((float)Convert.ToDecimal(temp.Split(',')[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(temp.Split(',')[1], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(temp.Split(',')[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(temp.Split(',')[3], CultureInfo.InvariantCulture));
 
                     }
 
@@ -666,7 +666,7 @@ public class FriedlandGenerator : MonoBehaviour {
                         //we had to save the unit's rotation as a unique serializable object with the 4 floats
                         //which presents the problem of being enclosed in braces, we are just ripping them out
                         string temp = line.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                        lURussianArtilleryObject.transform.rotation = new Quaternion((float)Convert.ToDecimal(temp.Split(',')[0]), (float)Convert.ToDecimal(temp.Split(',')[1]), (float)Convert.ToDecimal(temp.Split(',')[2]), (float)Convert.ToDecimal(temp.Split(',')[3]));
+                        lURussianArtilleryObject.transform.rotation = new Quaternion((float)Convert.ToDecimal(temp.Split(',')[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(temp.Split(',')[1], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(temp.Split(',')[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(temp.Split(',')[3], CultureInfo.InvariantCulture));
 
                     }
                 }

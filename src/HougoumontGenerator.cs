@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using System.IO;
 
@@ -244,7 +245,7 @@ public class HougoumontGenerator : MonoBehaviour
             // The save is read from a fixed file in persistentDataPath. If the file is absent, the
             // StreamReader constructor throws.
             string path = Application.persistentDataPath + "/savedata.txt";
-            var sr = new StreamReader(path);
+            using var sr = new StreamReader(path);
 
             while (!sr.EndOfStream)
             {
@@ -286,10 +287,9 @@ public class HougoumontGenerator : MonoBehaviour
                         // parsed. For example "(0.0, 0.9, 0.0, 0.4)" becomes x 0, y 0.9, z 0, w
                         // 0.4.
                         string rotParse = vLine.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                        // Components are parsed as decimal using the current culture. A save
-                        // written with a comma as the decimal separator would split into the wrong
-                        // fields.
-                        vUnit.transform.rotation = new Quaternion((float)System.Convert.ToDecimal(rotParse.Split(',')[0]), (float)System.Convert.ToDecimal(rotParse.Split(',')[1]), (float)System.Convert.ToDecimal(rotParse.Split(',')[2]), (float)System.Convert.ToDecimal(rotParse.Split(',')[3]));
+                        // Components are parsed as decimal using the invariant culture, as they are
+                        // written.
+                        vUnit.transform.rotation = new Quaternion((float)System.Convert.ToDecimal(rotParse.Split(',')[0], CultureInfo.InvariantCulture), (float)System.Convert.ToDecimal(rotParse.Split(',')[1], CultureInfo.InvariantCulture), (float)System.Convert.ToDecimal(rotParse.Split(',')[2], CultureInfo.InvariantCulture), (float)System.Convert.ToDecimal(rotParse.Split(',')[3], CultureInfo.InvariantCulture));
                     }
 
                     //French Cavalry
@@ -310,7 +310,7 @@ public class HougoumontGenerator : MonoBehaviour
                         vHex.gameObject.GetComponent<Tile>().occupied = true;
                         vHex.gameObject.GetComponent<Tile>().occupant = vUnit.gameObject.GetComponent<Unit>();
                         string rotParse = vLine.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                        vUnit.transform.rotation = new Quaternion((float)System.Convert.ToDecimal(rotParse.Split(',')[0]), (float)System.Convert.ToDecimal(rotParse.Split(',')[1]), (float)System.Convert.ToDecimal(rotParse.Split(',')[2]), (float)System.Convert.ToDecimal(rotParse.Split(',')[3]));
+                        vUnit.transform.rotation = new Quaternion((float)System.Convert.ToDecimal(rotParse.Split(',')[0], CultureInfo.InvariantCulture), (float)System.Convert.ToDecimal(rotParse.Split(',')[1], CultureInfo.InvariantCulture), (float)System.Convert.ToDecimal(rotParse.Split(',')[2], CultureInfo.InvariantCulture), (float)System.Convert.ToDecimal(rotParse.Split(',')[3], CultureInfo.InvariantCulture));
                     }
 
                     //French Artillery
@@ -331,7 +331,7 @@ public class HougoumontGenerator : MonoBehaviour
                         vHex.gameObject.GetComponent<Tile>().occupied = true;
                         vHex.gameObject.GetComponent<Tile>().occupant = vUnit.gameObject.GetComponent<Unit>();
                         string rotParse = vLine.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                        vUnit.transform.rotation = new Quaternion((float)System.Convert.ToDecimal(rotParse.Split(',')[0]), (float)System.Convert.ToDecimal(rotParse.Split(',')[1]), (float)System.Convert.ToDecimal(rotParse.Split(',')[2]), (float)System.Convert.ToDecimal(rotParse.Split(',')[3]));
+                        vUnit.transform.rotation = new Quaternion((float)System.Convert.ToDecimal(rotParse.Split(',')[0], CultureInfo.InvariantCulture), (float)System.Convert.ToDecimal(rotParse.Split(',')[1], CultureInfo.InvariantCulture), (float)System.Convert.ToDecimal(rotParse.Split(',')[2], CultureInfo.InvariantCulture), (float)System.Convert.ToDecimal(rotParse.Split(',')[3], CultureInfo.InvariantCulture));
                     }
                 }
 
@@ -356,7 +356,7 @@ public class HougoumontGenerator : MonoBehaviour
                         vHex.gameObject.GetComponent<Tile>().occupied = true;
                         vHex.gameObject.GetComponent<Tile>().occupant = vUnit.gameObject.GetComponent<Unit>();
                         string rotParse = vLine.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                        vUnit.transform.rotation = new Quaternion((float)System.Convert.ToDecimal(rotParse.Split(',')[0]), (float)System.Convert.ToDecimal(rotParse.Split(',')[1]), (float)System.Convert.ToDecimal(rotParse.Split(',')[2]), (float)System.Convert.ToDecimal(rotParse.Split(',')[3]));
+                        vUnit.transform.rotation = new Quaternion((float)System.Convert.ToDecimal(rotParse.Split(',')[0], CultureInfo.InvariantCulture), (float)System.Convert.ToDecimal(rotParse.Split(',')[1], CultureInfo.InvariantCulture), (float)System.Convert.ToDecimal(rotParse.Split(',')[2], CultureInfo.InvariantCulture), (float)System.Convert.ToDecimal(rotParse.Split(',')[3], CultureInfo.InvariantCulture));
                     }
 
                     //British Cavalry
@@ -377,7 +377,7 @@ public class HougoumontGenerator : MonoBehaviour
                         vHex.gameObject.GetComponent<Tile>().occupied = true;
                         vHex.gameObject.GetComponent<Tile>().occupant = vUnit.gameObject.GetComponent<Unit>();
                         string rotParse = vLine.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                        vUnit.transform.rotation = new Quaternion((float)System.Convert.ToDecimal(rotParse.Split(',')[0]), (float)System.Convert.ToDecimal(rotParse.Split(',')[1]), (float)System.Convert.ToDecimal(rotParse.Split(',')[2]), (float)System.Convert.ToDecimal(rotParse.Split(',')[3]));
+                        vUnit.transform.rotation = new Quaternion((float)System.Convert.ToDecimal(rotParse.Split(',')[0], CultureInfo.InvariantCulture), (float)System.Convert.ToDecimal(rotParse.Split(',')[1], CultureInfo.InvariantCulture), (float)System.Convert.ToDecimal(rotParse.Split(',')[2], CultureInfo.InvariantCulture), (float)System.Convert.ToDecimal(rotParse.Split(',')[3], CultureInfo.InvariantCulture));
                     }
 
                     //British Artillery
@@ -398,12 +398,13 @@ public class HougoumontGenerator : MonoBehaviour
                         vHex.gameObject.GetComponent<Tile>().occupied = true;
                         vHex.gameObject.GetComponent<Tile>().occupant = vUnit.gameObject.GetComponent<Unit>();
                         string rotParse = vLine.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                        vUnit.transform.rotation = new Quaternion((float)System.Convert.ToDecimal(rotParse.Split(',')[0]), (float)System.Convert.ToDecimal(rotParse.Split(',')[1]), (float)System.Convert.ToDecimal(rotParse.Split(',')[2]), (float)System.Convert.ToDecimal(rotParse.Split(',')[3]));
+                        vUnit.transform.rotation = new Quaternion((float)System.Convert.ToDecimal(rotParse.Split(',')[0], CultureInfo.InvariantCulture), (float)System.Convert.ToDecimal(rotParse.Split(',')[1], CultureInfo.InvariantCulture), (float)System.Convert.ToDecimal(rotParse.Split(',')[2], CultureInfo.InvariantCulture), (float)System.Convert.ToDecimal(rotParse.Split(',')[3], CultureInfo.InvariantCulture));
                     }
                 }
             }
 
-            // Closes the file so the save can be written again later.
+            // Closes the file so the save can be written again later; the using declaration also
+            // closes it when a line throws.
             sr.Close();
         }
     }

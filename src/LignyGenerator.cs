@@ -1,3 +1,4 @@
+using System.Globalization;
 using System;
 using System.IO;
 using System.Linq;
@@ -382,7 +383,7 @@ public class LignyGenerator : MonoBehaviour
         {
             //load save file
             string filePath = Application.persistentDataPath + "/savedata.txt";
-            StreamReader rInputStream = new StreamReader(filePath);
+            using StreamReader rInputStream = new StreamReader(filePath);
             // One save line becomes at most one unit. Lines are handled independently, in file
             // order.
             while (!rInputStream.EndOfStream)
@@ -440,14 +441,13 @@ public class LignyGenerator : MonoBehaviour
                         vClone.gameObject.GetComponent<Tile>().occupant = newVClone.gameObject.GetComponent<Unit>();
 
                        
-                        // The components are parsed with Convert.ToDecimal, which uses the current
-                        // culture. The number format in the file must match it, and the decimal is
-                        // then narrowed to float.
+                        // The components are parsed with Convert.ToDecimal in the invariant culture,
+                        // the number format of the file, and the decimal is then narrowed to float.
                         newVClone.transform.rotation = new Quaternion(
-                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[0]),
-                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[1]),
-                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[2]),
-                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[3])
+                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[0], CultureInfo.InvariantCulture),
+                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[1], CultureInfo.InvariantCulture),
+                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[2], CultureInfo.InvariantCulture),
+                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[3], CultureInfo.InvariantCulture)
                                                                       );
                     }
 
@@ -477,10 +477,10 @@ public class LignyGenerator : MonoBehaviour
 
 
                         newVClone.transform.rotation = new Quaternion(
-                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[0]),
-                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[1]),
-                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[2]),
-                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[3])
+                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[0], CultureInfo.InvariantCulture),
+                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[1], CultureInfo.InvariantCulture),
+                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[2], CultureInfo.InvariantCulture),
+                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[3], CultureInfo.InvariantCulture)
                                                                       );
                     }
 
@@ -509,10 +509,10 @@ public class LignyGenerator : MonoBehaviour
                         vClone.gameObject.GetComponent<Tile>().occupant = newVClone.gameObject.GetComponent<Unit>();
 
                         newVClone.transform.rotation = new Quaternion(
-                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[0]),
-                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[1]),
-                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[2]),
-                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[3])
+                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[0], CultureInfo.InvariantCulture),
+                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[1], CultureInfo.InvariantCulture),
+                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[2], CultureInfo.InvariantCulture),
+                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[3], CultureInfo.InvariantCulture)
                                                                       );
                     }
  
@@ -545,10 +545,10 @@ public class LignyGenerator : MonoBehaviour
                         vClone.gameObject.GetComponent<Tile>().occupant = newVClone.gameObject.GetComponent<Unit>();
                         
                         newVClone.transform.rotation = new Quaternion(
-                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[0]),
-                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[1]),
-                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[2]),
-                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[3])
+                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[0], CultureInfo.InvariantCulture),
+                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[1], CultureInfo.InvariantCulture),
+                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[2], CultureInfo.InvariantCulture),
+                                                                        (float)Convert.ToDecimal(rotationTrim.Split(',')[3], CultureInfo.InvariantCulture)
                                                                       );
                     }
 
@@ -576,10 +576,10 @@ public class LignyGenerator : MonoBehaviour
 
 
                         newVClone2.transform.rotation = new Quaternion(
-                                                                        (float)Convert.ToDecimal(rotationTrim2.Split(',')[0]),
-                                                                        (float)Convert.ToDecimal(rotationTrim2.Split(',')[1]),
-                                                                        (float)Convert.ToDecimal(rotationTrim2.Split(',')[2]),
-                                                                        (float)Convert.ToDecimal(rotationTrim2.Split(',')[3])
+                                                                        (float)Convert.ToDecimal(rotationTrim2.Split(',')[0], CultureInfo.InvariantCulture),
+                                                                        (float)Convert.ToDecimal(rotationTrim2.Split(',')[1], CultureInfo.InvariantCulture),
+                                                                        (float)Convert.ToDecimal(rotationTrim2.Split(',')[2], CultureInfo.InvariantCulture),
+                                                                        (float)Convert.ToDecimal(rotationTrim2.Split(',')[3], CultureInfo.InvariantCulture)
                                                                       );
                     }
 
@@ -609,10 +609,10 @@ public class LignyGenerator : MonoBehaviour
 
 
                         newVClone2.transform.rotation = new Quaternion(
-                                                                        (float)Convert.ToDecimal(rotationTrim2.Split(',')[0]),
-                                                                        (float)Convert.ToDecimal(rotationTrim2.Split(',')[1]),
-                                                                        (float)Convert.ToDecimal(rotationTrim2.Split(',')[2]),
-                                                                        (float)Convert.ToDecimal(rotationTrim2.Split(',')[3])
+                                                                        (float)Convert.ToDecimal(rotationTrim2.Split(',')[0], CultureInfo.InvariantCulture),
+                                                                        (float)Convert.ToDecimal(rotationTrim2.Split(',')[1], CultureInfo.InvariantCulture),
+                                                                        (float)Convert.ToDecimal(rotationTrim2.Split(',')[2], CultureInfo.InvariantCulture),
+                                                                        (float)Convert.ToDecimal(rotationTrim2.Split(',')[3], CultureInfo.InvariantCulture)
                                                                       );
                     }
                 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System;
 using UnityEngine;
 
@@ -259,7 +260,7 @@ public class MarengoGenerator : MonoBehaviour
             // Each save line is split on '|'. Field 0 holds a marker, field 1 the unit type, 2 the
             // strength, 3 the tile name, 4 the rotation as "(x,y,z,w)", 5 the turns to wait and 6
             // the fired flag. Convert throws if a number or boolean field cannot be parsed.
-            System.IO.StreamReader sr = new System.IO.StreamReader(path);
+            using System.IO.StreamReader sr = new System.IO.StreamReader(path);
 
             while (!sr.EndOfStream)
             {
@@ -301,8 +302,8 @@ public class MarengoGenerator : MonoBehaviour
                         // Removes the brackets from "(x,y,z,w)" so that the four comma-separated
                         // parts can be read in the order Unity's Quaternion constructor expects.
                         string tretwa = line.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                        objBBuffer.transform.rotation = new Quaternion((float)Convert.ToDecimal(tretwa.Split(',')[0]), (float)Convert.ToDecimal(tretwa.Split(',')[1]),
-                            (float)Convert.ToDecimal(tretwa.Split(',')[2]), (float)Convert.ToDecimal(tretwa.Split(',')[3]));
+                        objBBuffer.transform.rotation = new Quaternion((float)Convert.ToDecimal(tretwa.Split(',')[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(tretwa.Split(',')[1], CultureInfo.InvariantCulture),
+                            (float)Convert.ToDecimal(tretwa.Split(',')[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(tretwa.Split(',')[3], CultureInfo.InvariantCulture));
                     }
                     if (line.Split('|')[1].Contains("Cav")) //if french cavalry
                     {
@@ -322,8 +323,8 @@ public class MarengoGenerator : MonoBehaviour
                         buffer.gameObject.GetComponent<Tile>().occupied = true;
                         buffer.gameObject.GetComponent<Tile>().occupant = objBBuffer.gameObject.GetComponent<Unit>();
                         string tretwa = line.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                        objBBuffer.transform.rotation = new Quaternion((float)Convert.ToDecimal(tretwa.Split(',')[0]), (float)Convert.ToDecimal(tretwa.Split(',')[1]),
-                            (float)Convert.ToDecimal(tretwa.Split(',')[2]), (float)Convert.ToDecimal(tretwa.Split(',')[3]));
+                        objBBuffer.transform.rotation = new Quaternion((float)Convert.ToDecimal(tretwa.Split(',')[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(tretwa.Split(',')[1], CultureInfo.InvariantCulture),
+                            (float)Convert.ToDecimal(tretwa.Split(',')[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(tretwa.Split(',')[3], CultureInfo.InvariantCulture));
                     }
                     if (line.Split('|')[1].Contains("Art")) //if french artillery
                     {
@@ -344,8 +345,8 @@ public class MarengoGenerator : MonoBehaviour
                         buffer.gameObject.GetComponent<Tile>().occupied = true;
                         buffer.gameObject.GetComponent<Tile>().occupant = objBBuffer.gameObject.GetComponent<Unit>();
                         string tretwa = line.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                        objBBuffer.transform.rotation = new Quaternion((float)Convert.ToDecimal(tretwa.Split(',')[0]), (float)Convert.ToDecimal(tretwa.Split(',')[1]),
-                            (float)Convert.ToDecimal(tretwa.Split(',')[2]), (float)Convert.ToDecimal(tretwa.Split(',')[3]));
+                        objBBuffer.transform.rotation = new Quaternion((float)Convert.ToDecimal(tretwa.Split(',')[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(tretwa.Split(',')[1], CultureInfo.InvariantCulture),
+                            (float)Convert.ToDecimal(tretwa.Split(',')[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(tretwa.Split(',')[3], CultureInfo.InvariantCulture));
                     }
                 }
                 else
@@ -369,8 +370,8 @@ public class MarengoGenerator : MonoBehaviour
                         buffer.gameObject.GetComponent<Tile>().occupied = true;
                         buffer.gameObject.GetComponent<Tile>().occupant = objBBuffer.gameObject.GetComponent<Unit>();
                         string tretwa = line.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                        objBBuffer.transform.rotation = new Quaternion((float)Convert.ToDecimal(tretwa.Split(',')[0]), (float)Convert.ToDecimal(tretwa.Split(',')[1]),
-                            (float)Convert.ToDecimal(tretwa.Split(',')[2]), (float)Convert.ToDecimal(tretwa.Split(',')[3]));
+                        objBBuffer.transform.rotation = new Quaternion((float)Convert.ToDecimal(tretwa.Split(',')[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(tretwa.Split(',')[1], CultureInfo.InvariantCulture),
+                            (float)Convert.ToDecimal(tretwa.Split(',')[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(tretwa.Split(',')[3], CultureInfo.InvariantCulture));
                     }
                     if (line.Split('|')[1].Contains("Cav")) //if austrian cavalry
                     {
@@ -391,8 +392,8 @@ public class MarengoGenerator : MonoBehaviour
                         buffer.gameObject.GetComponent<Tile>().occupied = true;
                         buffer.gameObject.GetComponent<Tile>().occupant = objBBuffer.gameObject.GetComponent<Unit>();
                         string tretwa = line.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                        objBBuffer.transform.rotation = new Quaternion((float)Convert.ToDecimal(tretwa.Split(',')[0]), (float)Convert.ToDecimal(tretwa.Split(',')[1]),
-                            (float)Convert.ToDecimal(tretwa.Split(',')[2]), (float)Convert.ToDecimal(tretwa.Split(',')[3]));
+                        objBBuffer.transform.rotation = new Quaternion((float)Convert.ToDecimal(tretwa.Split(',')[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(tretwa.Split(',')[1], CultureInfo.InvariantCulture),
+                            (float)Convert.ToDecimal(tretwa.Split(',')[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(tretwa.Split(',')[3], CultureInfo.InvariantCulture));
                     }
                     if (line.Split('|')[1].Contains("Art")) //if austrian artillery
                     {
@@ -413,12 +414,13 @@ public class MarengoGenerator : MonoBehaviour
                         buffer.gameObject.GetComponent<Tile>().occupied = true;
                         buffer.gameObject.GetComponent<Tile>().occupant = objBBuffer.gameObject.GetComponent<Unit>();
                         string tretwa = line.Split('|')[4].Replace("(", string.Empty).Replace(")", string.Empty);
-                        objBBuffer.transform.rotation = new Quaternion((float)Convert.ToDecimal(tretwa.Split(',')[0]), (float)Convert.ToDecimal(tretwa.Split(',')[1]),
-                            (float)Convert.ToDecimal(tretwa.Split(',')[2]), (float)Convert.ToDecimal(tretwa.Split(',')[3]));
+                        objBBuffer.transform.rotation = new Quaternion((float)Convert.ToDecimal(tretwa.Split(',')[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(tretwa.Split(',')[1], CultureInfo.InvariantCulture),
+                            (float)Convert.ToDecimal(tretwa.Split(',')[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(tretwa.Split(',')[3], CultureInfo.InvariantCulture));
                     }
                 }
             }
-            // The file is only closed after every line has been read.
+            // The file is closed after every line has been read, or by the using declaration when a
+            // line throws.
             sr.Close();
         }
     }

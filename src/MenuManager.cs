@@ -847,7 +847,7 @@ public class MenuManager : MonoBehaviour
 			// throws if the file does not exist.
 			if (GUI.Button (new Rect ((Screen.width / 2), ((loadY) * (Screen.height / 8)), (Screen.width / 2 - (Screen.width / 16)), Screen.height / 8), tShowingLoad)) {
 				string path = Application.persistentDataPath + "/savedata.txt";
-				StreamReader readerwriter = new StreamReader(path);
+				using StreamReader readerwriter = new StreamReader(path);
 				while (!readerwriter.EndOfStream)
 				{
 					string line = readerwriter.ReadLine();
@@ -940,8 +940,8 @@ public class MenuManager : MonoBehaviour
 
 					}
 				}
-				// The reader is closed only after the loop finishes. An exception inside the loop
-				// leaves it open.
+				// The reader is closed after the loop finishes, or by its using declaration when a
+				// line throws.
 				readerwriter.Close();
 				
             }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System;
 using UnityEngine;
 using System.IO;
@@ -157,7 +158,7 @@ public class TelnitzGenerator : MonoBehaviour
 		if (loadedFromSave)
 		{
 			string text = Application.persistentDataPath + "/savedata.txt";
-			StreamReader streamReader = new StreamReader(text);
+			using StreamReader streamReader = new StreamReader(text);
 			while (!streamReader.EndOfStream)
 			{
 				GameObject gameObject4;
@@ -194,22 +195,22 @@ public class TelnitzGenerator : MonoBehaviour
 						gameObject4.gameObject.GetComponent<Tile>().occupied = true;
 						gameObject4.gameObject.GetComponent<Tile>().occupant = gameObject5.gameObject.GetComponent<Unit>();
 						// The brackets are stripped so the four comma-separated parts can be
-						// parsed. Convert.ToDecimal uses the current culture, so the file must
-						// match the number format it was written with.
+						// parsed. Convert.ToDecimal uses the invariant culture, the number format
+						// the file is written with.
 						string text2 = array[4].Replace("(", string.Empty).Replace(")", string.Empty);
 						gameObject5.transform.rotation = new Quaternion((float)Convert.ToDecimal(text2.Split(new char[]
 						{
 							','
-						})[0]), (float)Convert.ToDecimal(text2.Split(new char[]
+						})[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(text2.Split(new char[]
 						{
 							','
-						})[1]), (float)Convert.ToDecimal(text2.Split(new char[]
+						})[1], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(text2.Split(new char[]
 						{
 							','
-						})[2]), (float)Convert.ToDecimal(text2.Split(new char[]
+						})[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(text2.Split(new char[]
 						{
 							','
-						})[3]));
+						})[3], CultureInfo.InvariantCulture));
 					}
 					if (array[1].Contains("Cav"))
 					{
@@ -228,16 +229,16 @@ public class TelnitzGenerator : MonoBehaviour
 						gameObject6.transform.rotation = new Quaternion((float)Convert.ToDecimal(text3.Split(new char[]
 						{
 							','
-						})[0]), (float)Convert.ToDecimal(text3.Split(new char[]
+						})[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(text3.Split(new char[]
 						{
 							','
-						})[1]), (float)Convert.ToDecimal(text3.Split(new char[]
+						})[1], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(text3.Split(new char[]
 						{
 							','
-						})[2]), (float)Convert.ToDecimal(text3.Split(new char[]
+						})[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(text3.Split(new char[]
 						{
 							','
-						})[3]));
+						})[3], CultureInfo.InvariantCulture));
 					}
 					if (array[1].Contains("Art"))
 					{
@@ -256,16 +257,16 @@ public class TelnitzGenerator : MonoBehaviour
 						gameObject7.transform.rotation = new Quaternion((float)Convert.ToDecimal(text4.Split(new char[]
 						{
 							','
-						})[0]), (float)Convert.ToDecimal(text4.Split(new char[]
+						})[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(text4.Split(new char[]
 						{
 							','
-						})[1]), (float)Convert.ToDecimal(text4.Split(new char[]
+						})[1], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(text4.Split(new char[]
 						{
 							','
-						})[2]), (float)Convert.ToDecimal(text4.Split(new char[]
+						})[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(text4.Split(new char[]
 						{
 							','
-						})[3]));
+						})[3], CultureInfo.InvariantCulture));
 					}
 				}
 				else
@@ -287,16 +288,16 @@ public class TelnitzGenerator : MonoBehaviour
 						gameObject8.transform.rotation = new Quaternion((float)Convert.ToDecimal(text5.Split(new char[]
 						{
 							','
-						})[0]), (float)Convert.ToDecimal(text5.Split(new char[]
+						})[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(text5.Split(new char[]
 						{
 							','
-						})[1]), (float)Convert.ToDecimal(text5.Split(new char[]
+						})[1], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(text5.Split(new char[]
 						{
 							','
-						})[2]), (float)Convert.ToDecimal(text5.Split(new char[]
+						})[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(text5.Split(new char[]
 						{
 							','
-						})[3]));
+						})[3], CultureInfo.InvariantCulture));
 					}
 					if (array[1].Contains("Cav"))
 					{
@@ -315,16 +316,16 @@ public class TelnitzGenerator : MonoBehaviour
 						gameObject9.transform.rotation = new Quaternion((float)Convert.ToDecimal(text6.Split(new char[]
 						{
 							','
-						})[0]), (float)Convert.ToDecimal(text6.Split(new char[]
+						})[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(text6.Split(new char[]
 						{
 							','
-						})[1]), (float)Convert.ToDecimal(text6.Split(new char[]
+						})[1], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(text6.Split(new char[]
 						{
 							','
-						})[2]), (float)Convert.ToDecimal(text6.Split(new char[]
+						})[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(text6.Split(new char[]
 						{
 							','
-						})[3]));
+						})[3], CultureInfo.InvariantCulture));
 					}
 					if (array[1].Contains("Art"))
 					{
@@ -343,21 +344,21 @@ public class TelnitzGenerator : MonoBehaviour
 						gameObject10.transform.rotation = new Quaternion((float)Convert.ToDecimal(text7.Split(new char[]
 						{
 							','
-						})[0]), (float)Convert.ToDecimal(text7.Split(new char[]
+						})[0], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(text7.Split(new char[]
 						{
 							','
-						})[1]), (float)Convert.ToDecimal(text7.Split(new char[]
+						})[1], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(text7.Split(new char[]
 						{
 							','
-						})[2]), (float)Convert.ToDecimal(text7.Split(new char[]
+						})[2], CultureInfo.InvariantCulture), (float)Convert.ToDecimal(text7.Split(new char[]
 						{
 							','
-						})[3]));
+						})[3], CultureInfo.InvariantCulture));
 					}
 				}
 			}
-			// Close is only reached if every line parses. An exception partway through leaves the
-			// reader open.
+			// Close is reached if every line parses. An exception partway through closes the reader
+			// through its using declaration.
 			streamReader.Close();
 		}
 	}

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -84,7 +85,12 @@ public class SaveLoadTests
 		Assert.True(Play.Parameters.bLoadedFromPrevious);
 		Assert.Equal(40, Play.Parameters.franceScore);
 		Assert.Equal(30, Play.Parameters.coalitionScore);
+		CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
 		Play.Click("loadFrance");
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		oGameManager = Play.Manager;
 		Assert.Equal(battle, oGameManager.battle);
 		Assert.Equal(3, oGameManager.turn);
@@ -95,6 +101,7 @@ public class SaveLoadTests
 		Assert.Equal(rotation.ToString(), back.transform.rotation.ToString());
 		Assert.Equal(moved.unitType, back.unitType);
 		Assert.All(units, u => Assert.Same(u, u.localTile.GetComponent<Tile>().occupant));
+		using (File.Open(SaveFile, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
 	}
 
 	[Fact]
