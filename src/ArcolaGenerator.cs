@@ -305,15 +305,15 @@ public class ArcolaGenerator : MonoBehaviour {
 							(float)System.Convert.ToDecimal (squaternions.Split (',') [3], CultureInfo.InvariantCulture));
 					}
 				} else {
-					if (totalLine.Split ('|') [1].Contains ("Line")) {
+					if (totalLine.Split ('|') [1].Contains ("Line") || totalLine.Split ('|') [1].Contains ("Grenadiers")) {
 						string stileName = totalLine.Split ('|') [3];
 						newHextile = GameObject.Find (totalLine.Split ('|') [3]);
-						newUnit = Instantiate (pUAustrianLine);
+						newUnit = Instantiate (totalLine.Split ('|') [1].Contains ("Grenadiers") ? pUAustrianGrenadiers : pUAustrianLine);
 						newUnit.transform.position = newHextile.transform.position;
 						newUnit.gameObject.GetComponent<Unit> ().localTile = newHextile;
 						newUnit.gameObject.GetComponent<Unit> ().faction = "Coalition";
 						newUnit.gameObject.GetComponent<Unit> ().strength = System.Convert.ToInt32 (totalLine.Split ('|') [2]);
-						newUnit.gameObject.GetComponent<Unit> ().bAIOffensiveStance = true;
+						newUnit.gameObject.GetComponent<Unit> ().bAIDefensiveStance = true;
 						newUnit.gameObject.GetComponent<Unit> ().turnsToWaitUntilNextMove = System.Convert.ToInt32 (totalLine.Split ('|') [5]);
 						newUnit.gameObject.GetComponent<Unit> ().fired = System.Convert.ToBoolean (totalLine.Split ('|') [6]);
 						newHextile.gameObject.GetComponent<Tile> ().occupied = true;
@@ -333,7 +333,7 @@ public class ArcolaGenerator : MonoBehaviour {
 						newUnit.gameObject.GetComponent<Unit> ().localTile = newHextile;
 						newUnit.gameObject.GetComponent<Unit> ().faction = "Coalition";
 						newUnit.gameObject.GetComponent<Unit> ().strength = System.Convert.ToInt32 (totalLine.Split ('|') [2]);
-						newUnit.gameObject.GetComponent<Unit> ().bAIOffensiveStance = true;
+						newUnit.gameObject.GetComponent<Unit> ().bAIDefensiveStance = true;
 						newUnit.gameObject.GetComponent<Unit> ().turnsToWaitUntilNextMove = System.Convert.ToInt32 (totalLine.Split ('|') [5]);
 						newUnit.gameObject.GetComponent<Unit> ().fired = System.Convert.ToBoolean (totalLine.Split ('|') [6]);
 						newHextile.gameObject.GetComponent<Tile> ().occupied = true;
@@ -352,7 +352,7 @@ public class ArcolaGenerator : MonoBehaviour {
 						newUnit.gameObject.GetComponent<Unit> ().localTile = newHextile;
 						newUnit.gameObject.GetComponent<Unit> ().faction = "Coalition";
 						newUnit.gameObject.GetComponent<Unit> ().strength = System.Convert.ToInt32 (totalLine.Split ('|') [2]);
-						newUnit.gameObject.GetComponent<Unit> ().bAIOffensiveStance = true;
+						newUnit.gameObject.GetComponent<Unit> ().bAIDefensiveStance = true;
 						newUnit.gameObject.GetComponent<Unit> ().turnsToWaitUntilNextMove = System.Convert.ToInt32 (totalLine.Split ('|') [5]);
 						newUnit.gameObject.GetComponent<Unit> ().fired = System.Convert.ToBoolean (totalLine.Split ('|') [6]);
 						newHextile.gameObject.GetComponent<Tile> ().occupied = true;

@@ -834,7 +834,7 @@ public class BorodinoGenerator : MonoBehaviour
                         // The Line, Cav and Art tests are separate ifs, not else-ifs. A type field
                         // that contains two of these words creates two units on the same tile, and
                         // the second one becomes the occupant.
-                        if(dataline.Split('|')[1].Contains("Line"))
+                        if(dataline.Split('|')[1].Contains("Line") || dataline.Split('|')[1].Contains("Guard"))
                         {
                             GameObject newUFrench;
                             string uname = dataline.Split('|')[3];
@@ -843,7 +843,7 @@ public class BorodinoGenerator : MonoBehaviour
                             // "oHexTile"/"oRiverTile" object with its column-row suffix. If that
                             // order changed, the lookup would return null before any tile existed.
                             Ustart = GameObject.Find(dataline.Split('|')[3]);
-                            newUFrench = Instantiate(pUFrenchLine);
+                            newUFrench = Instantiate(dataline.Split('|')[1].Contains("Guard") ? pUFrenchGuard : pUFrenchLine);
                             // The unit takes the tile's position, so a loaded unit stands exactly
                             // where a freshly placed unit would stand on that tile.
                             newUFrench.transform.position = Ustart.transform.position;
@@ -916,19 +916,19 @@ public class BorodinoGenerator : MonoBehaviour
                     {
                         // Coalition entries follow the same field layout and steps as the French
                         // ones, with the Russian prefabs and the "Coalition" faction.
-                        if (dataline.Split('|')[1].Contains("Line"))
+                        if (dataline.Split('|')[1].Contains("Line") || dataline.Split('|')[1].Contains("Grenadiers"))
                         {
                             GameObject newURussian;
                             string uname = dataline.Split('|')[3];
                             // Depends on the grid having been built first, just like the French
                             // lookup.
                             Ustart = GameObject.Find(dataline.Split('|')[3]);
-                            newURussian = Instantiate(pURussianLine);
+                            newURussian = Instantiate(dataline.Split('|')[1].Contains("Grenadiers") ? pURussianGrenadiers : pURussianLine);
                             newURussian.transform.position = Ustart.transform.position;
                             newURussian.gameObject.GetComponent<Unit>().localTile = Ustart;
                             newURussian.gameObject.GetComponent<Unit>().faction = "Coalition";
                             newURussian.gameObject.GetComponent<Unit>().strength = Convert.ToInt32(dataline.Split('|')[2]);
-                            newURussian.gameObject.GetComponent<Unit>().bAIOffensiveStance = true;
+                            newURussian.gameObject.GetComponent<Unit>().bAIDefensiveStance = true;
                             newURussian.gameObject.GetComponent<Unit>().turnsToWaitUntilNextMove = Convert.ToInt32(dataline.Split('|')[5]);
                             newURussian.gameObject.GetComponent<Unit>().fired = Convert.ToBoolean(dataline.Split('|')[6]);
                             Ustart.gameObject.GetComponent<Tile>().occupied = true;
@@ -947,7 +947,7 @@ public class BorodinoGenerator : MonoBehaviour
                             newURussian.gameObject.GetComponent<Unit>().localTile = Ustart;
                             newURussian.gameObject.GetComponent<Unit>().faction = "Coalition";
                             newURussian.gameObject.GetComponent<Unit>().strength = Convert.ToInt32(dataline.Split('|')[2]);
-                            newURussian.gameObject.GetComponent<Unit>().bAIOffensiveStance = true;
+                            newURussian.gameObject.GetComponent<Unit>().bAIDefensiveStance = true;
                             newURussian.gameObject.GetComponent<Unit>().turnsToWaitUntilNextMove = Convert.ToInt32(dataline.Split('|')[5]);
                             newURussian.gameObject.GetComponent<Unit>().fired = Convert.ToBoolean(dataline.Split('|')[6]);
                             Ustart.gameObject.GetComponent<Tile>().occupied = true;
@@ -966,7 +966,7 @@ public class BorodinoGenerator : MonoBehaviour
                             newURussian.gameObject.GetComponent<Unit>().localTile = Ustart;
                             newURussian.gameObject.GetComponent<Unit>().faction = "Coalition";
                             newURussian.gameObject.GetComponent<Unit>().strength = Convert.ToInt32(dataline.Split('|')[2]);
-                            newURussian.gameObject.GetComponent<Unit>().bAIOffensiveStance = true;
+                            newURussian.gameObject.GetComponent<Unit>().bAIDefensiveStance = true;
                             newURussian.gameObject.GetComponent<Unit>().turnsToWaitUntilNextMove = Convert.ToInt32(dataline.Split('|')[5]);
                             newURussian.gameObject.GetComponent<Unit>().fired = Convert.ToBoolean(dataline.Split('|')[6]);
                             Ustart.gameObject.GetComponent<Tile>().occupied = true;

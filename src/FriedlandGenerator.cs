@@ -451,7 +451,7 @@ public class FriedlandGenerator : MonoBehaviour {
                 else if (line.Split('|')[1].Contains("French"))
                 {
                     
-                    if (line.Split('|')[1].Contains("Line"))
+                    if (line.Split('|')[1].Contains("Line") || line.Split('|')[1].Contains("Guard"))
                     {
                         GameObject lUFrenchLineObject;
                         //unitName - in this context I don't need it but serialization is set up to save it
@@ -459,7 +459,7 @@ public class FriedlandGenerator : MonoBehaviour {
                         //retrieve our game object based on the tile name we are loading from
                         GameObject newTile = GameObject.Find(line.Split('|')[3]);
                         //instantiate based on the mold
-                        lUFrenchLineObject = Instantiate(pUFrenchLine);
+                        lUFrenchLineObject = Instantiate(line.Split('|')[1].Contains("Guard") ? pUFrenchGuard : pUFrenchLine);
                         //set position
                         lUFrenchLineObject.transform.position = newTile.transform.position;
 
@@ -568,7 +568,7 @@ public class FriedlandGenerator : MonoBehaviour {
                 {
                     // Any line that reaches this branch is treated as Coalition, including a line
                     // whose field 1 matches no unit type; such a line creates nothing.
-                    if (line.Split('|')[1].Contains("Line"))
+                    if (line.Split('|')[1].Contains("Line") || line.Split('|')[1].Contains("Grenadiers"))
                     {
                         GameObject lURussianLineObject;
                         //unitName - in this context I don't need it but serialization is set up to save it
@@ -576,7 +576,7 @@ public class FriedlandGenerator : MonoBehaviour {
                         //retrieve our game object based on the tile name we are loading from
                         GameObject newTile = GameObject.Find(line.Split('|')[3]);
                         //instantiate based on the mold
-                        lURussianLineObject = Instantiate(pURussianLine);
+                        lURussianLineObject = Instantiate(line.Split('|')[1].Contains("Grenadiers") ? pURussianGrenadiers : pURussianLine);
                         //set position
                         lURussianLineObject.transform.position = newTile.transform.position;
 

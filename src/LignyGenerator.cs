@@ -409,7 +409,7 @@ public class LignyGenerator : MonoBehaviour
                 {
                     // The type checks are separate ifs, not else-ifs. A type text matching several
                     // of "Line", "Cav" and "Art" would create several units on the same tile.
-                    if (line.Split('|')[1].Contains("Line"))
+                    if (line.Split('|')[1].Contains("Line") || line.Split('|')[1].Contains("Guard"))
                     {
                         //calculate rotation by spliting and trimming and ignore parentheses.
                         var rotationTrim = (line.Split('|')[4]).Replace("(", string.Empty)
@@ -419,7 +419,7 @@ public class LignyGenerator : MonoBehaviour
                         // Field 3 must equal a tile name generated above, such as "oHexTile49".
                         vClone = GameObject.Find(line.Split('|')[3]);
 
-                        var newVClone = Instantiate(pUFrenchLine);
+                        var newVClone = Instantiate(line.Split('|')[1].Contains("Guard") ? pUFrenchGuard : pUFrenchLine);
                         newVClone.transform.position = vClone.transform.position;
                         newVClone.gameObject.GetComponent<Unit>().localTile = vClone;
                         newVClone.gameObject.GetComponent<Unit>().faction = "France";

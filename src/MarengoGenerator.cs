@@ -275,13 +275,13 @@ public class MarengoGenerator : MonoBehaviour
                 {
                     // These are separate checks rather than else-ifs, so each one only tests
                     // whether the type text in field 1 contains its keyword.
-                    if (line.Split('|')[1].Contains("Line")) //if french line
+                    if (line.Split('|')[1].Contains("Line") || line.Split('|')[1].Contains("Guard")) //if french line or guard
                     {
                         // The tile name in field 3 must match a tile built above ("oHexTile" + y +
                         // x), so the board has to be generated before the save is read.
                         buffer = GameObject.Find(line.Split('|')[3]); //find loc
                         GameObject objBBuffer;
-                        objBBuffer = Instantiate(pUFrenchLine); //buffer set unit to pos and values
+                        objBBuffer = Instantiate(line.Split('|')[1].Contains("Guard") ? pUFrenchGuard : pUFrenchLine); //buffer set unit to pos and values
                         objBBuffer.transform.position = buffer.transform.position; //transform position
 
 
@@ -352,11 +352,11 @@ public class MarengoGenerator : MonoBehaviour
                 else
                 {
                     //if austrian line
-                    if (line.Split('|')[1].Contains("Line"))
+                    if (line.Split('|')[1].Contains("Line") || line.Split('|')[1].Contains("Grenadiers"))
                     {
                         buffer = GameObject.Find(line.Split('|')[3]); //find loc
                         GameObject objBBuffer;
-                        objBBuffer = Instantiate(pUAustrianLine); //buffer set unit to pos and values
+                        objBBuffer = Instantiate(line.Split('|')[1].Contains("Grenadiers") ? pUAustrianGrenadiers : pUAustrianLine); //buffer set unit to pos and values
                         objBBuffer.transform.position = buffer.transform.position; //transform position
 
                         objBBuffer.gameObject.GetComponent<Unit>().localTile = buffer;

@@ -16,9 +16,6 @@ public class SaveLoadTests
 		return Play.FromMenu("t" + battle, "loadFrance");
 	}
 
-	// The generators bring back the line, cavalry and artillery units of a save.
-	static bool Restorable(string name) { return name.Contains("Line") || name.Contains("Cav") || name.Contains("Art"); }
-
 	[Fact]
 	public void SaveWritesTheHeaderAndAUnitLineEachAIFirst()
 	{
@@ -63,7 +60,7 @@ public class SaveLoadTests
 	{
 		GameManager oGameManager = Start(battle);
 		Play.Ready();
-		Unit moved = Play.Units("France").First(u => Restorable(u.name));
+		Unit moved = Play.Units("France").First(u => u.name.Contains("Line"));
 		Play.Place(moved, Play.Tiles().First(t => !t.occupied && t.name.StartsWith("oHexTile") && !t.name.EndsWith("0")).name);
 		moved.transform.Rotate(new Vector3(0, 90, 0));
 		moved.turnsToWaitUntilNextMove = 2;
@@ -72,7 +69,7 @@ public class SaveLoadTests
 		oGameManager.playerVPTotal = 40;
 		oGameManager.playerAIVPTotal = 30;
 		Play.Click("btnSave");
-		string[] saved = File.ReadAllLines(SaveFile).Skip(1).Select(l => l.Split('|')).Where(f => Restorable(f[1]))
+		string[] saved = File.ReadAllLines(SaveFile).Skip(1).Select(l => l.Split('|'))
 			.Select(f => f[3] + " " + f[2] + " " + f[5] + " " + f[6]).OrderBy(l => l).ToArray();
 		string movedTile = moved.localTile.name;
 		Quaternion rotation = moved.transform.rotation;
@@ -101,6 +98,7 @@ public class SaveLoadTests
 		Assert.Equal(rotation.ToString(), back.transform.rotation.ToString());
 		Assert.Equal(moved.unitType, back.unitType);
 		Assert.All(units, u => Assert.Same(u, u.localTile.GetComponent<Tile>().occupant));
+		if (battle == "Arcola" || battle == "Borodino") Assert.All(Play.Units("Coalition"), u => Assert.True(u.bAIDefensiveStance && !u.bAIOffensiveStance));
 		using (File.Open(SaveFile, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
 	}
 
