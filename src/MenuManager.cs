@@ -738,6 +738,7 @@ public class MenuManager : MonoBehaviour
 			}
 			if (GUI.Button (new Rect (Screen.width / 2, 0 * (Screen.height / 8), (Screen.width / 2 - (Screen.width / 16)), Screen.height / 8), tShowingArcola)) {
 				battleToLoad = "Arcola";
+				NewBattle ();
 				// loadCoalitionClicked is set to the same texture, so this button shows no
 				// separate pressed state for these battles.
 				loadCoalition = loadAustria;
@@ -751,6 +752,7 @@ public class MenuManager : MonoBehaviour
 			}
 			if (GUI.Button (new Rect (0, 1 * (Screen.height / 8), Screen.width / 2, Screen.height / 8), tShowingMarengo)) {
 				battleToLoad = "Marengo";
+				NewBattle ();
 				loadCoalition = loadAustria;
 				loadCoalitionClicked = loadAustria;
 				bSandboxMenu = false;
@@ -762,6 +764,7 @@ public class MenuManager : MonoBehaviour
 			}
 			if (GUI.Button (new Rect (0, 2 * (Screen.height / 8), Screen.width / 2, Screen.height / 8), tShowingFriedland)) {
 				battleToLoad = "Friedland";
+				NewBattle ();
 				loadCoalition = loadRussia;
 				loadCoalitionClicked = loadRussia;
 				bSandboxMenu = false;
@@ -773,6 +776,7 @@ public class MenuManager : MonoBehaviour
 			}
 			if (GUI.Button (new Rect (0, 3 * (Screen.height / 8), Screen.width / 2, Screen.height / 8), tShowingLigny)) {
 				battleToLoad = "Ligny";
+				NewBattle ();
 				loadCoalition = loadPrussia;
 				loadCoalitionClicked = loadPrussia;
 				bSandboxMenu = false;
@@ -784,6 +788,7 @@ public class MenuManager : MonoBehaviour
 			}
 			if (GUI.Button (new Rect (Screen.width / 2, 3 * (Screen.height / 8), Screen.width / 2 - (Screen.width / 16), Screen.height / 8), tShowingHougoumont)) {
 				battleToLoad = "Hougoumont";
+				NewBattle ();
 				loadCoalition = loadUK;
 				loadCoalitionClicked = loadUK;
 				bSandboxMenu = false;
@@ -798,6 +803,7 @@ public class MenuManager : MonoBehaviour
 			if (!bDemo) {
 				if (GUI.Button (new Rect (Screen.width / 2, 2 * (Screen.height / 8), Screen.width / 2 - (Screen.width / 16), Screen.height / 8), tShowingBorodino)) {
 					battleToLoad = "Borodino";
+					NewBattle ();
 					// Borodino only sets the large-map flag. The Coalition button keeps whatever
 					// texture the last picked battle set.
 					oStartGameParameters.bLargeMap = true;
@@ -810,6 +816,7 @@ public class MenuManager : MonoBehaviour
 				}
 				if (GUI.Button (new Rect (Screen.width / 2, (Screen.height / 8), Screen.width / 2 - (Screen.width / 16), Screen.height / 8), tShowingTelnitz)) {
 					battleToLoad = "Telnitz";
+					NewBattle ();
 					loadCoalition = loadAustria;
 					loadCoalitionClicked = loadAustria;
 					bSandboxMenu = false;
@@ -822,6 +829,7 @@ public class MenuManager : MonoBehaviour
 			
 				if (GUI.Button (new Rect (0, (4 * (Screen.height / 8)), (Screen.width / 2), (Screen.height / 8)), tShowingRandom)) {
 					battleToLoad = "Random";
+					NewBattle ();
 					// Picking "Random" opens the sandbox editor in place of the side-selection
 					// buttons.
 					bSandboxMenu = true;
@@ -843,9 +851,9 @@ public class MenuManager : MonoBehaviour
 				loadY = 4;
 			}
 
-			// Reads the save file in the persistent data folder. The StreamReader constructor
-			// throws if the file does not exist.
-			if (GUI.Button (new Rect ((Screen.width / 2), ((loadY) * (Screen.height / 8)), (Screen.width / 2 - (Screen.width / 16)), Screen.height / 8), tShowingLoad)) {
+			// Reads the save file in the persistent data folder. With no save file the button does
+			// nothing.
+			if (GUI.Button (new Rect ((Screen.width / 2), ((loadY) * (Screen.height / 8)), (Screen.width / 2 - (Screen.width / 16)), Screen.height / 8), tShowingLoad) && File.Exists (Application.persistentDataPath + "/savedata.txt")) {
 				string path = Application.persistentDataPath + "/savedata.txt";
 				using StreamReader readerwriter = new StreamReader(path);
 				while (!readerwriter.EndOfStream)
@@ -974,6 +982,7 @@ public class MenuManager : MonoBehaviour
 			}
 			if (GUI.Button (new Rect ((Screen.width / 2), 0 * (Screen.height / 8), (Screen.width / 2 - (Screen.width / 16)), Screen.height / 8), tShowingArcola)) {
 				battleToLoad = "Arcola";
+				NewBattle ();
 				MapSelectedIndicator(tPressedArcola,tMarengo,
 					                tFriedland,tLigny,
 					                tHougoumont,tRandom,
@@ -1005,6 +1014,17 @@ public class MenuManager : MonoBehaviour
 			}
 		}
 				
+	}
+	/// <summary>
+	/// A battle picked from the list starts anew: not from the save, with no carried scores, at
+	/// turn 1 and on a normal map unless the pick sets the large map again.
+	/// </summary>
+	void NewBattle(){
+		oStartGameParameters.bLoadedFromPrevious = false;
+		oStartGameParameters.franceScore = 0;
+		oStartGameParameters.coalitionScore = 0;
+		oStartGameParameters.iTurn = 1;
+		oStartGameParameters.bLargeMap = false;
 	}
 	/// <summary>
 	/// Sets which battle buttons draw their pressed texture. Callers pass the pressed texture for

@@ -117,13 +117,30 @@ public class SaveLoadTests
 	}
 
 	[Fact]
-	public void TheLoadButtonWithNoSaveLogsAndTheMenuGoesOn()
+	public void PickingABattleAfterALoadStartsItAnew()
+	{
+		Play.Scene("StartMenu");
+		File.WriteAllText(SaveFile, "H|Borodino|France|40|30|3|\n");
+		Play.Click("tBattlesMenu");
+		Play.Click("tLoad");
+		Assert.True(Play.Parameters.bLoadedFromPrevious && Play.Parameters.bLargeMap);
+		Play.Click("tArcola");
+		Play.Click("loadFrance");
+		GameManager oGameManager = Play.Manager;
+		Assert.False(oGameManager.bLargeMap);
+		Assert.Equal(1, oGameManager.turn);
+		Assert.Equal(0, oGameManager.playerVPTotal);
+		Assert.Equal(15, Object.FindObjectsOfType<Unit>().Length);
+	}
+
+	[Fact]
+	public void TheLoadButtonWithNoSaveDoesNothingAndTheMenuGoesOn()
 	{
 		Play.Scene("StartMenu");
 		File.Delete(SaveFile);
 		Play.Click("tBattlesMenu");
 		Play.Click("tLoad");
-		Assert.Contains(Engine.Log, l => l.StartsWith("System.IO.FileNotFoundException"));
+		Assert.DoesNotContain(Engine.Log, l => l.Contains("Exception"));
 		Assert.False(Play.Parameters.bLoadedFromPrevious);
 		Play.Click("tBack");
 		Assert.True(Play.Shows("title"));
