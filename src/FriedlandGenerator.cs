@@ -376,11 +376,9 @@ public class FriedlandGenerator : MonoBehaviour {
                 if ((y.ToString() + x.ToString()) == "71" || (y.ToString() + x.ToString()) == "02")
 
                 {
-                    // Houses are instantiated after the terrain tile, and the same variable is
-                    // then pointed at the house, so the cell holds two tile objects with the same
-                    // name. On a new game the earlier deployment block has already used the
-                    // terrain tile, which means any unit placed here sits on the lower tile and
-                    // not on the house.
+                    // Houses are instantiated after the terrain tile, which is destroyed first, so
+                    // the house is the only tile of this name that a lookup can find.
+                    DestroyImmediate(lOHexTileObject);
                     lOHexTileObject = (GameObject)Instantiate(pHouseii);
 
                     lOHexTileObject.transform.position = new Vector3(x * lfWidth, 0, lfDepth + y * lfVDepth);
@@ -396,6 +394,7 @@ public class FriedlandGenerator : MonoBehaviour {
                 else if ((y.ToString() + x.ToString()) == "79")
 
                 {
+                    DestroyImmediate(lOHexTileObject);
                     lOHexTileObject = (GameObject)Instantiate(pHouseii);
 
                     lOHexTileObject.transform.position = new Vector3(x * lfWidth, 0, lfDepth + y * lfVDepth);

@@ -103,6 +103,23 @@ public class SaveLoadTests
 	}
 
 	[Fact]
+	public void AUnitSavedOnAFriedlandHouseComesBackOnTheHouse()
+	{
+		Start("Friedland");
+		Play.Ready();
+		Play.Place(Play.Units("France").First(u => u.name.Contains("Line")), "oHexTile79");
+		Play.Click("btnSave");
+		Play.Scene("StartMenu");
+		Play.Click("tBattlesMenu");
+		Play.Click("tLoad");
+		Play.Click("loadFrance");
+		Assert.Single(Play.Tiles(), t => t.name == "oHexTile79");
+		Tile house = Play.Tile("oHexTile79");
+		Assert.True(house.victoryPoint && house.garrisonPoint);
+		Assert.Equal("France", house.occupant.faction);
+	}
+
+	[Fact]
 	public void ALowerSavedStrengthTakesFiguresAway()
 	{
 		GameManager oGameManager = Play.Arcola();

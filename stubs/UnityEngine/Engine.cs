@@ -237,7 +237,7 @@ namespace UnityEngine
 			pendingDestroys.Add(new KeyValuePair<Object, float>(o, Time.time + t));
 		}
 
-		static void DestroyNow(Object o)
+		internal static void DestroyNow(Object o)
 		{
 			if (o is GameObject go)
 			{

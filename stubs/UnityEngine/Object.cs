@@ -53,6 +53,9 @@ namespace UnityEngine
 
 		public static void Destroy(Object o, float t) { Engine.Destroy(o, t); }
 
+		// Destroys at once: from here on Find no longer finds it.
+		public static void DestroyImmediate(Object o) { Engine.DestroyNow(o); }
+
 		public static void DontDestroyOnLoad(Object o)
 		{
 			GameObject go = o as GameObject ?? ((Component)o).gameObject;
