@@ -38,8 +38,8 @@ public class RandomGenerator : MonoBehaviour {
         System.Threading.Thread.Sleep(10);
 
         // Redraws until the key is not a substring of the exclusion list. Containment is plain
-        // text, so "12" also matches inside "512" or across a comma, and some free cells get
-        // rejected. The redraw uses fixed half-map ranges by iSize rather than the caller's
+        // text, so callers join the lists with commas, which keep one key from running into the
+        // next. The redraw uses fixed half-map ranges by iSize rather than the caller's
         // bounds; for any other iSize the loop never changes strout and never ends if the first
         // draw was excluded.
         while (exclusions.Contains(strout))
@@ -371,7 +371,7 @@ public class RandomGenerator : MonoBehaviour {
         for (int i = 0; i < iTrees; i++)
         {
             // Trees may repeat a cell because earlier trees are not in their own exclusion list.
-            sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: lbOffset, upperBoundh: hDimension, lowerBoundi: lbOffset, upperBoundi: iDimension, exclusions: sGamePieces + sHouses + sBridges);
+            sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: lbOffset, upperBoundh: hDimension, lowerBoundi: lbOffset, upperBoundi: iDimension, exclusions: sGamePieces + "," + sHouses + "," + sBridges);
             sTrees = sTrees + "," + sTempCoordinate;
         }
 
@@ -380,7 +380,7 @@ public class RandomGenerator : MonoBehaviour {
         for (int i = 0; i < iHouses; i++)
         {
             // Random houses avoid trees and fixed cells but may repeat each other.
-            sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: lbOffset, upperBoundh: hDimension, lowerBoundi: lbOffset, upperBoundi: iDimension, exclusions: sTrees + sGamePieces + sHouses + sBridges);
+            sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: lbOffset, upperBoundh: hDimension, lowerBoundi: lbOffset, upperBoundi: iDimension, exclusions: sTrees + "," + sGamePieces + "," + sHouses + "," + sBridges);
             sRandomHouses = sRandomHouses + "," + sTempCoordinate;
         }
 
@@ -392,7 +392,7 @@ public class RandomGenerator : MonoBehaviour {
             // from dimension-4 to dimension-2 for both halves. Only this type's earlier picks,
             // random houses and river are excluded, so troops can land on trees, bridges or town
             // houses.
-            sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: hDimension - 4, lowerBoundi: iDimension-4, upperBoundh: hDimension-1, upperBoundi: hDimension-1, exclusions: sPlayerInfLine + sRandomHouses + sGamePieces);
+            sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: hDimension - 4, lowerBoundi: iDimension-4, upperBoundh: hDimension-1, upperBoundi: hDimension-1, exclusions: sPlayerInfLine + sRandomHouses + "," + sGamePieces);
             sPlayerInfLine = sPlayerInfLine + sTempCoordinate + ",";
         }
         Debug.Log("Player Inf Coordinates: " + sPlayerInfLine);
@@ -400,7 +400,7 @@ public class RandomGenerator : MonoBehaviour {
         {
             // Computer pieces use the top-left corner, offset by 10 on large maps, first draw in
             // rows and columns offset..offset+3.
-            sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: lbOffset, upperBoundh: lbOffset+4, lowerBoundi: lbOffset, upperBoundi: lbOffset + 4, exclusions: AIInfLine + sRandomHouses + sGamePieces, bPlayer: false);
+            sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: lbOffset, upperBoundh: lbOffset+4, lowerBoundi: lbOffset, upperBoundi: lbOffset + 4, exclusions: AIInfLine + sRandomHouses + "," + sGamePieces, bPlayer: false);
             AIInfLine = AIInfLine + sTempCoordinate + ",";
         }
         Debug.Log("AI Inf Coordinates: " + AIInfLine);
@@ -409,26 +409,26 @@ public class RandomGenerator : MonoBehaviour {
         {
             // Each later type excludes all earlier types of the same side, so one side never
             // stacks two units, though the sides do not exclude each other.
-            sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: hDimension - 4, lowerBoundi: iDimension - 4, upperBoundh: hDimension - 1, upperBoundi: hDimension - 1, exclusions: sPlayerInfLine + sPlayerCavLine + sRandomHouses + sGamePieces);
+            sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: hDimension - 4, lowerBoundi: iDimension - 4, upperBoundh: hDimension - 1, upperBoundi: hDimension - 1, exclusions: sPlayerInfLine + sPlayerCavLine + sRandomHouses + "," + sGamePieces);
             sPlayerCavLine = sPlayerCavLine + sTempCoordinate + ",";
         }
         Debug.Log("Player Cav Coordinates: " + sPlayerCavLine);
         for (int i = 1; i <= AICav; i++)
         {
-            sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: lbOffset, upperBoundh: lbOffset + 4, lowerBoundi: lbOffset, upperBoundi: lbOffset + 4, exclusions: AIInfLine + AICavLine + sRandomHouses + sGamePieces, bPlayer: false);
+            sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: lbOffset, upperBoundh: lbOffset + 4, lowerBoundi: lbOffset, upperBoundi: lbOffset + 4, exclusions: AIInfLine + AICavLine + sRandomHouses + "," + sGamePieces, bPlayer: false);
             AICavLine = AICavLine + sTempCoordinate + ",";
         }
         Debug.Log("AI Cav Coordinates: " + AICavLine);
 
         for (int i = 1; i <= playerArt; i++)
         {
-            sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: hDimension - 4, lowerBoundi: iDimension - 4, upperBoundh: hDimension - 1, upperBoundi: hDimension - 1, exclusions: sPlayerInfLine + sPlayerCavLine + sPlayerArtLine + sRandomHouses + sGamePieces);
+            sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: hDimension - 4, lowerBoundi: iDimension - 4, upperBoundh: hDimension - 1, upperBoundi: hDimension - 1, exclusions: sPlayerInfLine + sPlayerCavLine + sPlayerArtLine + sRandomHouses + "," + sGamePieces);
             sPlayerArtLine = sPlayerArtLine + sTempCoordinate + ",";
         }
         Debug.Log("Player Art Coordinates: " + sPlayerArtLine);
         for (int i = 1; i <= AIArt; i++)
         {
-            sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: lbOffset, upperBoundh: lbOffset + 4, lowerBoundi: lbOffset, upperBoundi: lbOffset + 4, exclusions: AIInfLine + AICavLine + AIArtLine + sRandomHouses + sGamePieces, bPlayer: false);
+            sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: lbOffset, upperBoundh: lbOffset + 4, lowerBoundi: lbOffset, upperBoundi: lbOffset + 4, exclusions: AIInfLine + AICavLine + AIArtLine + sRandomHouses + "," + sGamePieces, bPlayer: false);
             AIArtLine = AIArtLine + sTempCoordinate + ",";
         }
         Debug.Log("AI Art Coordinates: " + AIArtLine);
@@ -436,13 +436,13 @@ public class RandomGenerator : MonoBehaviour {
         for (int i = 1; i <= playerScl; i++)
         {
             sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: hDimension - 4, lowerBoundi: iDimension - 4, upperBoundh: hDimension - 1, upperBoundi: hDimension - 1, 
-                exclusions: sPlayerInfLine + sPlayerCavLine + sPlayerArtLine + sPlayerSclLine + sRandomHouses + sGamePieces);
+                exclusions: sPlayerInfLine + sPlayerCavLine + sPlayerArtLine + sPlayerSclLine + sRandomHouses + "," + sGamePieces);
             sPlayerSclLine = sPlayerSclLine + sTempCoordinate + ",";
         }
         Debug.Log("Player Scl Coordinates: " + sPlayerSclLine);
         for (int i = 1; i <= AIScl; i++)
         {
-            sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: lbOffset, upperBoundh: lbOffset + 4, lowerBoundi: lbOffset, upperBoundi: lbOffset + 4, exclusions: AIInfLine + AICavLine + AIArtLine + AISclLine + sRandomHouses + sGamePieces, bPlayer: false);
+            sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: lbOffset, upperBoundh: lbOffset + 4, lowerBoundi: lbOffset, upperBoundi: lbOffset + 4, exclusions: AIInfLine + AICavLine + AIArtLine + AISclLine + sRandomHouses + "," + sGamePieces, bPlayer: false);
             AISclLine = AISclLine + sTempCoordinate + ",";
         }
         Debug.Log("AI Scl Coordinates: " + AISclLine);
@@ -450,13 +450,13 @@ public class RandomGenerator : MonoBehaviour {
         for (int i = 1; i <= playerMil; i++)
         {
             sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: hDimension - 4, lowerBoundi: iDimension - 4, upperBoundh: hDimension - 1, upperBoundi: hDimension - 1, 
-                exclusions: sPlayerInfLine + sPlayerCavLine + sPlayerArtLine + sPlayerSclLine + sPlayerMilLine + sRandomHouses + sGamePieces);
+                exclusions: sPlayerInfLine + sPlayerCavLine + sPlayerArtLine + sPlayerSclLine + sPlayerMilLine + sRandomHouses + "," + sGamePieces);
             sPlayerMilLine = sPlayerMilLine + sTempCoordinate + ",";
         }
         Debug.Log("Player Mil Coordinates: " + sPlayerMilLine);
         for (int i = 1; i <= AIMil; i++)
         {
-            sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: lbOffset, upperBoundh: lbOffset + 4, lowerBoundi: lbOffset, upperBoundi: lbOffset + 4, exclusions: AIInfLine + AICavLine + AIArtLine + AISclLine + AIMilLine + sRandomHouses + sGamePieces, bPlayer: false);
+            sTempCoordinate = GetCoordinate(largeMap, lowerBoundh: lbOffset, upperBoundh: lbOffset + 4, lowerBoundi: lbOffset, upperBoundi: lbOffset + 4, exclusions: AIInfLine + AICavLine + AIArtLine + AISclLine + AIMilLine + sRandomHouses + "," + sGamePieces, bPlayer: false);
             AIMilLine = AIMilLine + sTempCoordinate + ",";
         }
         Debug.Log("AI Mil Coordinates: " + AIMilLine);
