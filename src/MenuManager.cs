@@ -853,8 +853,8 @@ public class MenuManager : MonoBehaviour
 
 			// Reads the save file in the persistent data folder. With no save file the button does
 			// nothing.
-			if (GUI.Button (new Rect ((Screen.width / 2), ((loadY) * (Screen.height / 8)), (Screen.width / 2 - (Screen.width / 16)), Screen.height / 8), tShowingLoad) && File.Exists (Application.persistentDataPath + "/savedata.txt")) {
-				string path = Application.persistentDataPath + "/savedata.txt";
+			string path = Application.persistentDataPath + "/savedata.txt";
+			if (GUI.Button (new Rect ((Screen.width / 2), ((loadY) * (Screen.height / 8)), (Screen.width / 2 - (Screen.width / 16)), Screen.height / 8), tShowingLoad) && File.Exists (path)) {
 				using StreamReader readerwriter = new StreamReader(path);
 				while (!readerwriter.EndOfStream)
 				{
