@@ -19,19 +19,19 @@ public class Tile : MonoBehaviour
 
 	private void OnGUI()
 	{
-		this.screenPos = Camera.main.WorldToScreenPoint(base.transform.position);
+		this.screenPos = Camera.main.WorldToScreenPoint(transform.position);
 		if (this.victoryPoint)
 		{
 			// GUI space has y pointing down, so the screen y is flipped. The flag is drawn one
 			// label height (1/20 of the screen) above the objective icon.
-			GUI.Label(new Rect(this.screenPos.x, (float)Screen.height - this.screenPos.y, (float)(Screen.width / 20), (float)(Screen.height / 20)), this.VPGraphic);
+			GUI.Label(new Rect(this.screenPos.x, Screen.height - this.screenPos.y, Screen.width / 20, Screen.height / 20), this.VPGraphic);
 			if (this.victoryPointPlayer)
 			{
-				GUI.Label(new Rect(this.screenPos.x, (float)Screen.height - this.screenPos.y - (float)(Screen.height / 20), (float)(Screen.width / 20), (float)(Screen.height / 20)), this.oGameManager.playerFlag);
+				GUI.Label(new Rect(this.screenPos.x, Screen.height - this.screenPos.y - Screen.height / 20, Screen.width / 20, Screen.height / 20), this.oGameManager.playerFlag);
 			}
 			if (this.victoryPointPlayerAI)
 			{
-				GUI.Label(new Rect(this.screenPos.x, (float)Screen.height - this.screenPos.y - (float)(Screen.height / 20), (float)(Screen.width / 20), (float)(Screen.height / 20)), this.oGameManager.playerAIFlag);
+				GUI.Label(new Rect(this.screenPos.x, Screen.height - this.screenPos.y - Screen.height / 20, Screen.width / 20, Screen.height / 20), this.oGameManager.playerAIFlag);
 			}
 		}
 	}
@@ -48,67 +48,67 @@ public class Tile : MonoBehaviour
 			// point, and can only enter cover when it is also a redoubt.
 			if ((!(callerUnitType == "Cavalry") && !(callerUnitType == "Artillery")) || (!this.garrisonPoint && (!this.cover || this.redoubt)))
 			{
-				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.eligibleTile);
-				gameObject.transform.position = base.transform.position + new Vector3(0f, 0.2f, 0f);
-				gameObject.gameObject.GetComponent<EligibleTile>().location = base.gameObject;
-				gameObject.gameObject.GetComponent<EligibleTile>().callerName = pCallerName;
-				gameObject.gameObject.name = pName;
+				GameObject oEligibleTile = Instantiate(this.eligibleTile);
+				oEligibleTile.transform.position = transform.position + new Vector3(0f, 0.2f, 0f);
+				oEligibleTile.gameObject.GetComponent<EligibleTile>().location = gameObject;
+				oEligibleTile.gameObject.GetComponent<EligibleTile>().callerName = pCallerName;
+				oEligibleTile.gameObject.name = pName;
 				if (pCalledByAI)
 				{
-					gameObject.gameObject.tag = "AIMoveTileSet";
+					oEligibleTile.gameObject.tag = "AIMoveTileSet";
 				}
 				else
 				{
-					gameObject.gameObject.tag = "MoveTileSet";
+					oEligibleTile.gameObject.tag = "MoveTileSet";
 				}
 				// blockedTo is a plain string, so this is a substring test: any name that appears
 				// inside it adds the cost.
 				if (this.blockedTo.Contains(pName))
 				{
-					gameObject.gameObject.GetComponent<EligibleTile>().additionalMoveCost++;
+					oEligibleTile.gameObject.GetComponent<EligibleTile>().additionalMoveCost++;
 				}
-				if (callerY > base.transform.position.y)
+				if (callerY > transform.position.y)
 				{
-					gameObject.gameObject.GetComponent<EligibleTile>().additionalMoveCost--;
+					oEligibleTile.gameObject.GetComponent<EligibleTile>().additionalMoveCost--;
 				}
-				if (callerY < base.transform.position.y)
+				if (callerY < transform.position.y)
 				{
-					gameObject.gameObject.GetComponent<EligibleTile>().additionalMoveCost++;
+					oEligibleTile.gameObject.GetComponent<EligibleTile>().additionalMoveCost++;
 				}
 			}
 		}
 		else if (this.occupant != null && this.occupant.faction != pFaction && callerUnitType != "Artillery")
 		{
-			GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(this.chargeTile);
-			gameObject2.transform.position = base.transform.position + new Vector3(0f, 0.2f, 0f);
-			gameObject2.gameObject.GetComponent<ChargeTile>().location = base.gameObject;
-			gameObject2.gameObject.GetComponent<ChargeTile>().callerName = pCallerName;
-			gameObject2.gameObject.name = pName;
+			GameObject oChargeTile = Instantiate(this.chargeTile);
+			oChargeTile.transform.position = transform.position + new Vector3(0f, 0.2f, 0f);
+			oChargeTile.gameObject.GetComponent<ChargeTile>().location = gameObject;
+			oChargeTile.gameObject.GetComponent<ChargeTile>().callerName = pCallerName;
+			oChargeTile.gameObject.name = pName;
 			if (pCalledByAI)
 			{
-				gameObject2.gameObject.tag = "AIMoveTileSet";
+				oChargeTile.gameObject.tag = "AIMoveTileSet";
 			}
 			else
 			{
-				gameObject2.gameObject.tag = "MoveTileSet";
+				oChargeTile.gameObject.tag = "MoveTileSet";
 			}
 			this.occupant.chargeTarget = true;
 			// The marker sits in the occupant's hex, and ignoring the collision between their box
 			// colliders keeps the two from interacting.
-			Physics.IgnoreCollision(gameObject2.GetComponent<BoxCollider>(), this.occupant.gameObject.GetComponent<BoxCollider>());
+			Physics.IgnoreCollision(oChargeTile.GetComponent<BoxCollider>(), this.occupant.gameObject.GetComponent<BoxCollider>());
 			if (this.blockedTo.Contains(pName))
 			{
-				gameObject2.gameObject.GetComponent<ChargeTile>().additionalMoveCost = 1;
+				oChargeTile.gameObject.GetComponent<ChargeTile>().additionalMoveCost = 1;
 			}
 			// The height here is measured from the marker, which is raised 0.2 above the tile.
 			// This differs from the move branch, which measures from the tile itself.
-			if (callerY > gameObject2.transform.position.y)
+			if (callerY > oChargeTile.transform.position.y)
 			{
-				gameObject2.gameObject.GetComponent<EligibleTile>().additionalMoveCost--;
+				oChargeTile.gameObject.GetComponent<EligibleTile>().additionalMoveCost--;
 			}
-			if (callerY < gameObject2.transform.position.y)
+			if (callerY < oChargeTile.transform.position.y)
 			{
-				gameObject2.gameObject.GetComponent<EligibleTile>().additionalMoveCost++;
+				oChargeTile.gameObject.GetComponent<EligibleTile>().additionalMoveCost++;
 			}
 		}
 	}
