@@ -49,7 +49,7 @@ public class FieldGenerator : MonoBehaviour {
 				// is the only crossing.
 				if(i.ToString() + j.ToString() == "04" || i.ToString() + j.ToString() == "14" || i.ToString() + j.ToString() == "24" || i.ToString() + j.ToString() == "34" || i.ToString() + j.ToString() == "44" || i.ToString() + j.ToString() == "64"  || i.ToString() + j.ToString() == "74" || i.ToString() + j.ToString() == "84"  || i.ToString() + j.ToString() == "94" )
 	            {
-                    tile = (GameObject)Instantiate(pHexRiverTile);
+                    tile = Instantiate(pHexRiverTile);
                     // Position is column * 1.66 on x and offset - row * 1.9 on z; e.g. row 2
                     // column 3 gives (4.98, 0, 0.95 - 3.8 = -2.85).
                     tile.transform.position = new Vector3(j * xLinePos, 0, zDiff + (i * zLinePos));
@@ -63,7 +63,7 @@ public class FieldGenerator : MonoBehaviour {
 	            }
 	            else if(i.ToString() + j.ToString() == "54" )
 	            {
-                    tile = (GameObject)Instantiate(pHexBridgeTile);
+                    tile = Instantiate(pHexBridgeTile);
                     tile.transform.position = new Vector3(j * xLinePos, 0f, zDiff + (i * zLinePos));
                     // The bridge takes the field tile's name prefix rather than the river one, so
                     // name lookups treat it as ordinary ground.
@@ -72,7 +72,7 @@ public class FieldGenerator : MonoBehaviour {
 	            }
 	            else
 	            {
-	                   tile = (GameObject)Instantiate(pHexFieldTile);
+	                   tile = Instantiate(pHexFieldTile);
 	                   tile.transform.position = new Vector3(j * xLinePos, 0, zDiff + (i * zLinePos));
 	                     tile.gameObject.name = "oHexTile" + i.ToString() + j.ToString();
 	            }
@@ -81,7 +81,7 @@ public class FieldGenerator : MonoBehaviour {
                 // or more digits, like this one, never matches and its block never runs.
                 if (i.ToString() + j.ToString() == "63000")
                 {
-                    GameObject bLocalUnit = (GameObject)Instantiate(pUBritishArtillery);
+                    GameObject bLocalUnit = Instantiate(pUBritishArtillery);
                     bLocalUnit.transform.position = tile.transform.position;
                     bLocalUnit.gameObject.GetComponent<Unit>().localTile = tile;
                     bLocalUnit.gameObject.GetComponent<Unit>().faction = "Coalition";
@@ -93,7 +93,7 @@ public class FieldGenerator : MonoBehaviour {
                 if (i.ToString() + j.ToString() == "63000" || i.ToString() + j.ToString() == "64000"  ||
                     i.ToString() + j.ToString() == "75000" || i.ToString() + j.ToString() == "940000" )
                 {
-                    GameObject bLocalUnit = (GameObject)Instantiate(pUBritishLine);
+                    GameObject bLocalUnit = Instantiate(pUBritishLine);
                     bLocalUnit.transform.position = tile.transform.position;
                     bLocalUnit.gameObject.GetComponent<Unit>().localTile = tile;
                     bLocalUnit.gameObject.GetComponent<Unit>().faction = "Coalition";
@@ -104,7 +104,7 @@ public class FieldGenerator : MonoBehaviour {
 
                 if(i.ToString() + j.ToString() == "24000" || i.ToString() + j.ToString() == "25000"  )
                 {
-                    GameObject bLocalUnit = (GameObject)Instantiate(pUBritishLine);
+                    GameObject bLocalUnit = Instantiate(pUBritishLine);
                     bLocalUnit.transform.position = tile.transform.position;
                     bLocalUnit.gameObject.GetComponent<Unit>().localTile = tile;
                     bLocalUnit.gameObject.GetComponent<Unit>().faction = "Coalition";
@@ -119,7 +119,7 @@ public class FieldGenerator : MonoBehaviour {
                 // second unit would overwrite the tile's occupant.
                 if(i.ToString() + j.ToString() == "560000" || i.ToString() + j.ToString() == "31000" )
                 {
-                    GameObject bLocalUnit = (GameObject)Instantiate(pUBritishCavalry);
+                    GameObject bLocalUnit = Instantiate(pUBritishCavalry);
                     bLocalUnit.transform.position = tile.transform.position;
                     bLocalUnit.gameObject.GetComponent<Unit>().localTile = tile;
                     bLocalUnit.gameObject.GetComponent<Unit>().faction = "Coalition";
@@ -131,7 +131,7 @@ public class FieldGenerator : MonoBehaviour {
 
                 if(i.ToString() + j.ToString() == "45000" || i.ToString() + j.ToString() == "40006" || i.ToString() + j.ToString() == "57000" || i.ToString() + j.ToString() == "31000" )
                 {
-                    GameObject bLocalUnit = (GameObject)Instantiate(pUFrenchLine);
+                    GameObject bLocalUnit = Instantiate(pUFrenchLine);
                     bLocalUnit.transform.position = tile.transform.position;
                     bLocalUnit.gameObject.GetComponent<Unit>().localTile = tile;
                     bLocalUnit.gameObject.GetComponent<Unit>().faction = "France";
@@ -142,7 +142,7 @@ public class FieldGenerator : MonoBehaviour {
 
                 if(i.ToString() + j.ToString() == "39000" || i.ToString() + j.ToString() == "29000"  )
                 {
-                    GameObject bLocalUnit = (GameObject)Instantiate(pUFrenchLine);
+                    GameObject bLocalUnit = Instantiate(pUFrenchLine);
                     bLocalUnit.transform.position = tile.transform.position;
                     bLocalUnit.gameObject.GetComponent<Unit>().localTile = tile;
                     bLocalUnit.gameObject.GetComponent<Unit>().faction = "France";
@@ -155,7 +155,7 @@ public class FieldGenerator : MonoBehaviour {
 
                 if(i.ToString() + j.ToString() == "600000")
                 {
-                    GameObject bLocalUnit = (GameObject)Instantiate(pUFrenchArtillery);
+                    GameObject bLocalUnit = Instantiate(pUFrenchArtillery);
                     bLocalUnit.transform.position = tile.transform.position;
                     bLocalUnit.gameObject.GetComponent<Unit>().localTile = tile;
                     bLocalUnit.gameObject.GetComponent<Unit>().faction = "France";
@@ -166,7 +166,7 @@ public class FieldGenerator : MonoBehaviour {
 
                  if(i.ToString() + j.ToString() == "66000")
                 {
-                    GameObject bLocalUnit = (GameObject)Instantiate(pUFrenchCavalry);
+                    GameObject bLocalUnit = Instantiate(pUFrenchCavalry);
                     bLocalUnit.transform.position = tile.transform.position;
                     bLocalUnit.gameObject.GetComponent<Unit>().localTile = tile;
                     bLocalUnit.gameObject.GetComponent<Unit>().faction = "France";
@@ -188,7 +188,7 @@ public class FieldGenerator : MonoBehaviour {
             
                 if(i.ToString() + j.ToString() == "130000")
                 {
-                    GameObject bLocalUnit = (GameObject)Instantiate(pWindmill);
+                    GameObject bLocalUnit = Instantiate(pWindmill);
                     bLocalUnit.transform.position = tile.transform.position;
                     // The tile is marked occupied so units treat the building's tile as blocked.
                     tile.gameObject.GetComponent<Tile>().occupied = true;
@@ -196,7 +196,7 @@ public class FieldGenerator : MonoBehaviour {
 
                 if(i.ToString() + j.ToString() == "350000")
                 {
-                    GameObject bLocalUnit = (GameObject)Instantiate(pBarn);
+                    GameObject bLocalUnit = Instantiate(pBarn);
                     bLocalUnit.transform.position = tile.transform.position;
                     tile.gameObject.GetComponent<Tile>().occupied = true;
                 }

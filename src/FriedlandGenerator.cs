@@ -379,7 +379,7 @@ public class FriedlandGenerator : MonoBehaviour {
                     // Houses are instantiated after the terrain tile, which is destroyed first, so
                     // the house is the only tile of this name that a lookup can find.
                     DestroyImmediate(lOHexTileObject);
-                    lOHexTileObject = (GameObject)Instantiate(pHouseii);
+                    lOHexTileObject = Instantiate(pHouseii);
 
                     lOHexTileObject.transform.position = new Vector3(x * lfWidth, 0, lfDepth + y * lfVDepth);
                     lOHexTileObject.gameObject.name = "oHexTile" + y.ToString() + x.ToString();
@@ -395,7 +395,7 @@ public class FriedlandGenerator : MonoBehaviour {
 
                 {
                     DestroyImmediate(lOHexTileObject);
-                    lOHexTileObject = (GameObject)Instantiate(pHouseii);
+                    lOHexTileObject = Instantiate(pHouseii);
 
                     lOHexTileObject.transform.position = new Vector3(x * lfWidth, 0, lfDepth + y * lfVDepth);
                     lOHexTileObject.gameObject.name = "oHexTile" + y.ToString() + x.ToString();

@@ -670,7 +670,7 @@ public class GameManager : MonoBehaviour {
 								// Every ChargeTile seen marks the unit to charge, and the last one
 								// found in the array becomes meleeOpponent.
 								if(go.GetComponent<ChargeTile>()) {
-									Unit uTempMelee = ((Component)go.GetComponent<ChargeTile>().location.GetComponent<Tile>().occupant).GetComponent<Unit>();
+									Unit uTempMelee = go.GetComponent<ChargeTile>().location.GetComponent<Tile>().occupant.GetComponent<Unit>();
 									lAllAIUnitsMaster[0].meleeOpponent = uTempMelee;
 									lAllAIUnitsMaster[0].bAICharge=true;
 								}
@@ -976,7 +976,7 @@ void OnGUI() {
 						}
 					}
 					if(go.GetComponent<ChargeTile>()) {
-						Unit uTempMelee = ((Component)go.GetComponent<ChargeTile>().location.GetComponent<Tile>().occupant).GetComponent<Unit>();
+						Unit uTempMelee = go.GetComponent<ChargeTile>().location.GetComponent<Tile>().occupant.GetComponent<Unit>();
 						pSelectedAIUnit.meleeOpponent = uTempMelee;
 						pSelectedAIUnit.bAICharge=true;
 					}
@@ -1000,7 +1000,7 @@ void OnGUI() {
 	public void calculateVPTotals() {
 		playerVPTotal = 0;
 		playerAIVPTotal = 0;
-		Tile[] allTiles = FindObjectsOfType<Tile> () as Tile[];
+		Tile[] allTiles = FindObjectsOfType<Tile> ();
 		foreach (Tile oTile in allTiles) {
 			// A tile can count for both sides if both of its ownership flags are set.
 			if(oTile.victoryPoint){
@@ -1153,7 +1153,7 @@ void OnGUI() {
 		foreach (GameObject gMoveTile in temp) {
 			//Do not reset chargeTarget to false if called during AI/player distinguised move phase.
 			try{
-				((Component)gMoveTile.GetComponent<ChargeTile>().location.GetComponent<Tile>().occupant).GetComponent<Unit>().chargeTarget=false;
+				gMoveTile.GetComponent<ChargeTile>().location.GetComponent<Tile>().occupant.GetComponent<Unit>().chargeTarget=false;
 			}catch(NullReferenceException){
 			}catch(Exception e){
 				Debug.Log(e.ToString());
@@ -1167,7 +1167,7 @@ void OnGUI() {
 		foreach (GameObject gMoveTile in temp2) {
 			//Do not reset chargeTarget to false if called during AI/player distinguised move phase.
 			try{
-				((Component)gMoveTile.GetComponent<ChargeTile>().location.GetComponent<Tile>().occupant).GetComponent<Unit>().chargeTarget=false;
+				gMoveTile.GetComponent<ChargeTile>().location.GetComponent<Tile>().occupant.GetComponent<Unit>().chargeTarget=false;
 			}catch(NullReferenceException){
 			}catch(Exception e){
 				Debug.Log(e.ToString());
@@ -1182,13 +1182,13 @@ void OnGUI() {
 	}
 	public int rollD10(string caller = "") {
 		// The int overload of Random.Range excludes the upper bound, so this returns 0 to 9.
-		int x = System.Convert.ToInt32 (UnityEngine.Random.Range (0, 10));
+		int x = UnityEngine.Random.Range (0, 10);
 		Debug.Log (caller + " Roll D10 " + x);
 		return x;
 	}
 	public int rollD4(string caller = "") {
 	// Returns 1 to 4, because the upper bound 5 is excluded.
-	int x = System.Convert.ToInt32 (UnityEngine.Random.Range (1, 5));
+	int x = UnityEngine.Random.Range (1, 5);
 	// This blocks the main thread for 10 ms on every roll, and that delay adds up when many rolls
 	// happen in one frame.
 	Thread.Sleep (10);
@@ -1197,28 +1197,28 @@ void OnGUI() {
 }
 	public int rollD6(string caller = "") {
 		// Returns 1 to 6.
-		int x = System.Convert.ToInt32 (UnityEngine.Random.Range (1, 7));
+		int x = UnityEngine.Random.Range (1, 7);
 		Thread.Sleep (10);
 		Debug.Log (caller + " Roll D6 " + x);
 		return x;
 	}
 	public int rollD8(string caller = "") {
 		// Returns 1 to 8.
-		int x = System.Convert.ToInt32 (UnityEngine.Random.Range (1, 9));
+		int x = UnityEngine.Random.Range (1, 9);
 		Thread.Sleep (10);
 		Debug.Log (caller + " Roll D8 " + x);
 		return x;
 	}
 	public int rollD30(string caller = "") {
 		// Returns 0 to 30.
-		int x = System.Convert.ToInt32 (UnityEngine.Random.Range (0, 31));
+		int x = UnityEngine.Random.Range (0, 31);
 		Thread.Sleep (10);
 		Debug.Log (caller + " Roll D100 " + x);
 		return x;
 	}
 	public int rollD100(string caller = "") {
 		// Returns 0 to 99.
-		int x = System.Convert.ToInt32 (UnityEngine.Random.Range (0, 100));
+		int x = UnityEngine.Random.Range (0, 100);
 		Thread.Sleep (10);
 		Debug.Log(caller + " Roll D100 " + x);
 		return x;

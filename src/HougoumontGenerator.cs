@@ -55,7 +55,7 @@ public class HougoumontGenerator : MonoBehaviour
                 // column 7.
                 if (j.ToString() + i.ToString() == "27" || j.ToString() + i.ToString() == "37" || j.ToString() + i.ToString() == "55" || j.ToString() + i.ToString() == "46" || j.ToString() + i.ToString() == "47" || j.ToString() + i.ToString() == "36" || j.ToString() + i.ToString() == "45")
                 {
-                    vTempHex = (GameObject)Instantiate(ptreeTile);
+                    vTempHex = Instantiate(ptreeTile);
                     vTempHex.transform.position = new Vector3(i * vDistance, 0, vOffset + (j * vHeight));
                     vTempHex.name = "oHexTile" + j.ToString() + i.ToString();
                     // A zero rotation that leaves the tree tile as it was instantiated.
@@ -67,7 +67,7 @@ public class HougoumontGenerator : MonoBehaviour
                 {
                     // Main farm tile. It is both a victory point and a garrison point, and it is
                     // tagged so it can be found by tag.
-                    vTempHex = (GameObject)Instantiate(pHougoumont1);
+                    vTempHex = Instantiate(pHougoumont1);
 
                     vTempHex.transform.position = new Vector3(i * vDistance, 0, vOffset + (j * vHeight));
                     vTempHex.name = "oHexTile" + j.ToString() + i.ToString();
@@ -84,7 +84,7 @@ public class HougoumontGenerator : MonoBehaviour
                 {
                     // Second farm tile. It can be garrisoned but is not a victory point, and it
                     // carries the "garrison" tag instead.
-                    vTempHex = (GameObject)Instantiate(pHougoumont2);
+                    vTempHex = Instantiate(pHougoumont2);
 
                     vTempHex.transform.position = new Vector3(i * vDistance, 0, vOffset + (j * vHeight));
                     vTempHex.name = "oHexTile" + j.ToString() + i.ToString();
@@ -96,7 +96,7 @@ public class HougoumontGenerator : MonoBehaviour
                 {
                     // Every cell not matched above becomes plain field, so each of the 80 cells
                     // always gets exactly one tile.
-                    vTempHex = (GameObject)Instantiate(pHexFieldTile);
+                    vTempHex = Instantiate(pHexFieldTile);
                     vTempHex.transform.position = new Vector3(i * vDistance, 0, vOffset + (j * vHeight));
                     vTempHex.name = "oHexTile" + j.ToString() + i.ToString();
                 }
@@ -107,7 +107,7 @@ public class HougoumontGenerator : MonoBehaviour
                 {
                     if (j.ToString() + i.ToString() == "15")     //Uxbridge's Battery
                     {
-                        GameObject vTempUnit = (GameObject)Instantiate(pUBritishArtillery);
+                        GameObject vTempUnit = Instantiate(pUBritishArtillery);
 
                         // Each placement links the unit and the tile both ways: the unit's
                         // localTile points to the hex, and the hex's occupant points back to the
@@ -124,7 +124,7 @@ public class HougoumontGenerator : MonoBehaviour
                     // "26" is the second farm tile, so this unit starts garrisoned there.
                     if (j.ToString() + i.ToString() == "23" || j.ToString() + i.ToString() == "14" || j.ToString() + i.ToString() == "26")     //Saltoun's Brigade
                     {
-                        GameObject vTempUnit = (GameObject)Instantiate(pUBritishLine);
+                        GameObject vTempUnit = Instantiate(pUBritishLine);
 
                         vTempUnit.transform.position = vTempHex.transform.position;
                         vTempUnit.gameObject.GetComponent<Unit>().localTile = vTempHex;
@@ -136,7 +136,7 @@ public class HougoumontGenerator : MonoBehaviour
 
                     if (j.ToString() + i.ToString() == "30" || j.ToString() + i.ToString() == "31" || j.ToString() + i.ToString() == "06")     //Byng's brigade
                     {
-                        GameObject vTempUnit = (GameObject)Instantiate(pUBritishLine);
+                        GameObject vTempUnit = Instantiate(pUBritishLine);
 
                         vTempUnit.transform.position = vTempHex.transform.position;
                         vTempUnit.gameObject.GetComponent<Unit>().localTile = vTempHex;
@@ -150,7 +150,7 @@ public class HougoumontGenerator : MonoBehaviour
                     // so this block never places a unit.
                     if (j.ToString() + i.ToString() == "99900" || j.ToString() + i.ToString() == "99910")      //Uxbridge's Cavalry
                     {
-                        GameObject vTempUnit = (GameObject)Instantiate(pUBritishCavalry);
+                        GameObject vTempUnit = Instantiate(pUBritishCavalry);
 
                         vTempUnit.transform.position = vTempHex.transform.position;
                         vTempUnit.gameObject.GetComponent<Unit>().localTile = vTempHex;
@@ -163,7 +163,7 @@ public class HougoumontGenerator : MonoBehaviour
                     // French units face -30 degrees, opposite the Coalition facing of 150 degrees.
                     if (j.ToString() + i.ToString() == "66" || j.ToString() + i.ToString() == "75" || j.ToString() + i.ToString() == "62" || j.ToString() + i.ToString() == "71")     //Foy's Brigade
                     {
-                        GameObject vTempUnit = (GameObject)Instantiate(pUFrenchLine);
+                        GameObject vTempUnit = Instantiate(pUFrenchLine);
 
                         vTempUnit.transform.position = vTempHex.transform.position;
                         vTempUnit.gameObject.GetComponent<Unit>().localTile = vTempHex;
@@ -175,7 +175,7 @@ public class HougoumontGenerator : MonoBehaviour
 
                     if (j.ToString() + i.ToString() == "59" || j.ToString() + i.ToString() == "58")     //Bachelu's Brigade
                     {
-                        GameObject vTempUnit = (GameObject)Instantiate(pUFrenchLine);
+                        GameObject vTempUnit = Instantiate(pUFrenchLine);
 
                         vTempUnit.transform.position = vTempHex.transform.position;
                         vTempUnit.gameObject.GetComponent<Unit>().localTile = vTempHex;
@@ -189,7 +189,7 @@ public class HougoumontGenerator : MonoBehaviour
                     // is zero.
                     if (j.ToString() + i.ToString() == "68")     //French Foot Artillery
                     {
-                        GameObject vTempUnit = (GameObject)Instantiate(pUFrenchArtillery);
+                        GameObject vTempUnit = Instantiate(pUFrenchArtillery);
 
                         vTempUnit.transform.position = vTempHex.transform.position;
                         vTempUnit.gameObject.GetComponent<Unit>().localTile = vTempHex;
@@ -201,7 +201,7 @@ public class HougoumontGenerator : MonoBehaviour
 
                     if (j.ToString() + i.ToString() == "72")     //Wathier's Cavalry
                     {
-                        GameObject vTempUnit = (GameObject)Instantiate(pUFrenchCavalry);
+                        GameObject vTempUnit = Instantiate(pUFrenchCavalry);
 
                         vTempUnit.transform.position = vTempHex.transform.position;
                         vTempUnit.gameObject.GetComponent<Unit>().localTile = vTempHex;
@@ -224,14 +224,14 @@ public class HougoumontGenerator : MonoBehaviour
                 // Their keys exceed two digits, so neither is ever placed.
                 if (j.ToString() + i.ToString() == "130000")     //Windmill
                 {
-                    GameObject vTempObstacle = (GameObject)Instantiate(pWindmill);
+                    GameObject vTempObstacle = Instantiate(pWindmill);
                     vTempObstacle.transform.position = vTempHex.transform.position;
                     vTempHex.gameObject.GetComponent<Tile>().occupied = true;
                 }
 
                 if (j.ToString() + i.ToString() == "4300000")     //Barn
                 {
-                    GameObject vTempObstacle = (GameObject)Instantiate(pBarn);
+                    GameObject vTempObstacle = Instantiate(pBarn);
                     vTempObstacle.transform.position = vTempHex.transform.position;
                     vTempHex.gameObject.GetComponent<Tile>().occupied = true;
                 }
@@ -270,7 +270,7 @@ public class HougoumontGenerator : MonoBehaviour
                         // If no hex has this name, vHex is null and the next access throws.
                         GameObject vHex = GameObject.Find(vLine.Split('|')[3]);
 
-                        GameObject vUnit = (GameObject)Instantiate(pUFrenchLine);
+                        GameObject vUnit = Instantiate(pUFrenchLine);
 
                         vUnit.transform.position = vHex.transform.position;
                         vUnit.gameObject.GetComponent<Unit>().localTile = vHex;
@@ -298,7 +298,7 @@ public class HougoumontGenerator : MonoBehaviour
                         string vUnitPos = vLine.Split('|')[3];
                         GameObject vHex = GameObject.Find(vLine.Split('|')[3]);
 
-                        GameObject vUnit = (GameObject)Instantiate(pUFrenchCavalry);
+                        GameObject vUnit = Instantiate(pUFrenchCavalry);
 
                         vUnit.transform.position = vHex.transform.position;
                         vUnit.gameObject.GetComponent<Unit>().localTile = vHex;
@@ -319,7 +319,7 @@ public class HougoumontGenerator : MonoBehaviour
                         string vUnitPos = vLine.Split('|')[3];
                         GameObject vHex = GameObject.Find(vLine.Split('|')[3]);
 
-                        GameObject vUnit = (GameObject)Instantiate(pUFrenchArtillery);
+                        GameObject vUnit = Instantiate(pUFrenchArtillery);
 
                         vUnit.transform.position = vHex.transform.position;
                         vUnit.gameObject.GetComponent<Unit>().localTile = vHex;
@@ -344,7 +344,7 @@ public class HougoumontGenerator : MonoBehaviour
                         string vUnitPos = vLine.Split('|')[3];
                         GameObject vHex = GameObject.Find(vLine.Split('|')[3]);
 
-                        GameObject vUnit = (GameObject)Instantiate(pUBritishLine);
+                        GameObject vUnit = Instantiate(pUBritishLine);
 
                         vUnit.transform.position = vHex.transform.position;
                         vUnit.gameObject.GetComponent<Unit>().localTile = vHex;
@@ -365,7 +365,7 @@ public class HougoumontGenerator : MonoBehaviour
                         string vUnitPos = vLine.Split('|')[3];
                         GameObject vHex = GameObject.Find(vLine.Split('|')[3]);
 
-                        GameObject vUnit = (GameObject)Instantiate(pUBritishCavalry);
+                        GameObject vUnit = Instantiate(pUBritishCavalry);
 
                         vUnit.transform.position = vHex.transform.position;
                         vUnit.gameObject.GetComponent<Unit>().localTile = vHex;
@@ -386,7 +386,7 @@ public class HougoumontGenerator : MonoBehaviour
                         string vUnitPos = vLine.Split('|')[3];
                         GameObject vHex = GameObject.Find(vLine.Split('|')[3]);
 
-                        GameObject vUnit = (GameObject)Instantiate(pUBritishArtillery);
+                        GameObject vUnit = Instantiate(pUBritishArtillery);
 
                         vUnit.transform.position = vHex.transform.position;
                         vUnit.gameObject.GetComponent<Unit>().localTile = vHex;

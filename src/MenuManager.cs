@@ -1097,13 +1097,13 @@ public class MenuManager : MonoBehaviour
 	/// adds 10 ms per roll, which blocks the frame.
 	/// </summary>
 	public int rollD4(string caller = ""){
-		int theroll = Convert.ToInt32(UnityEngine.Random.Range(1,5));
+		int theroll = UnityEngine.Random.Range(1,5);
 		System.Threading.Thread.Sleep(10);
 		Debug.Log (caller+" Roll D6 "+theroll);
 		return theroll;
 	}
 	public int rollD6(string caller = ""){
-		int theroll = Convert.ToInt32(UnityEngine.Random.Range(1,7));
+		int theroll = UnityEngine.Random.Range(1,7);
 		System.Threading.Thread.Sleep(10);
 		Debug.Log (caller+" Roll D6 "+theroll);
 		return theroll;
@@ -1112,7 +1112,7 @@ public class MenuManager : MonoBehaviour
 	/// Range(1,9) returns 1 to 8.
 	/// </summary>
 	public int rollD8(string caller = ""){
-		int theroll = Convert.ToInt32(UnityEngine.Random.Range(1,9));
+		int theroll = UnityEngine.Random.Range(1,9);
 		System.Threading.Thread.Sleep(10);
 		Debug.Log (caller+" Roll D8 "+theroll);
 		return theroll;
@@ -1121,7 +1121,7 @@ public class MenuManager : MonoBehaviour
 	/// Range(0,31) returns 0 to 30 inclusive.
 	/// </summary>
 	public int rollD30(string caller = ""){
-		int theroll = Convert.ToInt32(UnityEngine.Random.Range(0,31));
+		int theroll = UnityEngine.Random.Range(0,31);
 		System.Threading.Thread.Sleep(10);
 		Debug.Log (caller+" Roll D100 "+theroll);
 		return theroll;
@@ -1130,7 +1130,7 @@ public class MenuManager : MonoBehaviour
 	/// Range(0,100) returns 0 to 99.
 	/// </summary>
 	public int rollD100(string caller = ""){
-		int theroll = Convert.ToInt32(UnityEngine.Random.Range(0,100));
+		int theroll = UnityEngine.Random.Range(0,100);
 		System.Threading.Thread.Sleep(10);
 		Debug.Log (caller+" Roll D100 "+theroll);
 		return theroll;

@@ -49,11 +49,11 @@ public class RandomGenerator : MonoBehaviour {
                 if (bPlayer)
                 {
                     // Size 8 redraw: player rows 4-7, computer rows 0-3, columns 0-7 for both.
-                    strout = Convert.ToInt32(Random.Range(4, 8)).ToString() + Convert.ToInt32(Random.Range(0, 8)).ToString();
+                    strout = Random.Range(4, 8).ToString() + Random.Range(0, 8).ToString();
                 }
                 else
                 {
-                    strout = Convert.ToInt32(Random.Range(0, 4)).ToString()+ Convert.ToInt32(Random.Range(0, 8)).ToString();
+                    strout = Random.Range(0, 4).ToString()+ Random.Range(0, 8).ToString();
                 }
 
             }
@@ -62,11 +62,11 @@ public class RandomGenerator : MonoBehaviour {
                 if (bPlayer)
                 {
                     // Size 10 redraw: player rows 5-9, computer rows 0-4, columns 0-7 only.
-                    strout = Convert.ToInt32(Random.Range(5, 10)).ToString() + Convert.ToInt32(Random.Range(0, 8)).ToString();
+                    strout = Random.Range(5, 10).ToString() + Random.Range(0, 8).ToString();
                 }
                 else
                 {
-                    strout = Convert.ToInt32(Random.Range(0, 5)).ToString() + Convert.ToInt32(Random.Range(0, 8)).ToString();
+                    strout = Random.Range(0, 5).ToString() + Random.Range(0, 8).ToString();
                 }
 
             }
@@ -76,11 +76,11 @@ public class RandomGenerator : MonoBehaviour {
                 {
                     // Size 12 keys carry the +10 offset, so rows 16-21 for the player and 10-15
                     // for the computer, columns 10-21.
-                    strout = Convert.ToInt32(Random.Range(16, 22)).ToString() + Convert.ToInt32(Random.Range(10, 22)).ToString();
+                    strout = Random.Range(16, 22).ToString() + Random.Range(10, 22).ToString();
                 }
                 else
                 {
-                    strout = Convert.ToInt32(Random.Range(10, 16)).ToString() + Convert.ToInt32(Random.Range(10, 22)).ToString();
+                    strout = Random.Range(10, 16).ToString() + Random.Range(10, 22).ToString();
                 }
 
             }
@@ -89,11 +89,11 @@ public class RandomGenerator : MonoBehaviour {
                 if (bPlayer)
                 {
                     // Size 16 keys: player rows 18-25, computer rows 10-17, columns 10-25.
-                    strout = Convert.ToInt32(Random.Range(18, 26)).ToString() + Convert.ToInt32(Random.Range(10, 26)).ToString();
+                    strout = Random.Range(18, 26).ToString() + Random.Range(10, 26).ToString();
                 }
                 else
                 {
-                    strout = Convert.ToInt32(Random.Range(10, 18)).ToString() + Convert.ToInt32(Random.Range(10, 26)).ToString();
+                    strout = Random.Range(10, 18).ToString() + Random.Range(10, 26).ToString();
                 }
 
             }

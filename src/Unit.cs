@@ -124,7 +124,7 @@ public class Unit : MonoBehaviour
             // gravity is turned off so it can climb onto the raised tile.
             if ((Destination.y - transform.position.y) > 0)
             {
-                adjustedTile = new Vector3(0, (float)0.25, 0);
+                adjustedTile = new Vector3(0, 0.25f, 0);
                 GetComponent<Rigidbody>().useGravity = false;
             }
 
@@ -449,7 +449,7 @@ public class Unit : MonoBehaviour
             //let's just point the camera at the mover if its an AI unit
             if (calledByAI)
             {
-                Camera.main.transform.position = new Vector3(transform.position.x - (float)0.25, transform.position.y + 8, transform.position.z - 6);
+                Camera.main.transform.position = new Vector3(transform.position.x - 0.25f, transform.position.y + 8, transform.position.z - 6);
                 Camera.main.orthographicSize = 4;
             }
         }
@@ -956,11 +956,11 @@ public class Unit : MonoBehaviour
         // Infantry adds two extra smoke and flash effects 0.5 to each side for a line volley.
         if (unitType == "Infantry")
         {
-            oSmoke = Instantiate(smoke, transform.position + transform.forward + new Vector3((float)0.5, 1, 0), transform.rotation);
-            oSmoke = Instantiate(smoke, transform.position + transform.forward + new Vector3((float)-0.5, 1, 0), transform.rotation);
+            oSmoke = Instantiate(smoke, transform.position + transform.forward + new Vector3(0.5f, 1, 0), transform.rotation);
+            oSmoke = Instantiate(smoke, transform.position + transform.forward + new Vector3(-0.5f, 1, 0), transform.rotation);
 
-            oFire = Instantiate(fire, transform.position + transform.forward + new Vector3((float)0.5, 1, 0), transform.rotation);
-            oFire = Instantiate(fire, transform.position + transform.forward + new Vector3((float)-0.5, 1, 0), transform.rotation);
+            oFire = Instantiate(fire, transform.position + transform.forward + new Vector3(0.5f, 1, 0), transform.rotation);
+            oFire = Instantiate(fire, transform.position + transform.forward + new Vector3(-0.5f, 1, 0), transform.rotation);
         }
 
         AudioSource audio = this.gameObject.GetComponent<AudioSource>();
@@ -1321,7 +1321,7 @@ public class Unit : MonoBehaviour
                 }
                 Debug.Log("Range: " + closestRange);
 
-                Camera.main.transform.position = new Vector3(transform.position.x - (float)0.25, transform.position.y + 8, transform.position.z - 6);
+                Camera.main.transform.position = new Vector3(transform.position.x - 0.25f, transform.position.y + 8, transform.position.z - 6);
 
                 Fire(closestEnemy.gameObject, calledByAI);
 
