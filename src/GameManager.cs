@@ -1055,12 +1055,12 @@ void OnGUI() {
 		while(bPlayerFirePhase) {
 			yield return null;
 		}	
-		List<Unit> pAllPlayerUnits = getPlayerUnits ();
-		List<Unit> pAllAIUnits = getAIPlayerUnits ();
+		List<Unit> lAllPlayerUnits = getPlayerUnits ();
+		List<Unit> lAllAIUnits = getAIPlayerUnits ();
 		// Units that already fired by hand this turn are skipped. Every unit's fired flag is reset
 		// for the next turn either way. The pause between units is 1 second for the player and 0.5
 		// for the AI.
-		foreach (Unit oUnit in pAllPlayerUnits) {
+		foreach (Unit oUnit in lAllPlayerUnits) {
 			if(!oUnit.fired) {
 				try{
 					oUnit.FireOnNearest(false);
@@ -1077,8 +1077,8 @@ void OnGUI() {
 		}
 		// The AI list is fetched again because player fire may have destroyed AI units since the
 		// earlier call.
-		pAllAIUnits = getAIPlayerUnits (); //reloaded AI unit list of current AI units
-		foreach (Unit oUnit in pAllAIUnits) {
+		lAllAIUnits = getAIPlayerUnits (); //reloaded AI unit list of current AI units
+		foreach (Unit oUnit in lAllAIUnits) {
 			if(!oUnit.fired) {
 				try{
 					oUnit.FireOnNearest(true);

@@ -143,8 +143,8 @@ public class Unit : MonoBehaviour
                 GetComponent<Rigidbody>().useGravity = true;
 
                 List<Unit> units;
-                int iTurnsUntilNextMove = 0;
-                int iUnitsThatHaveMoved = 0;
+                int iUnitsThatMustWait = 0;
+                int iPlayerUnits = 0;
 
                 units = oGameManager.getPlayerUnits();
                 foreach (Unit oUnit in units)
@@ -153,10 +153,10 @@ public class Unit : MonoBehaviour
                     // them can be offered move tiles. Example: three units with waits 1, 0 and 2
                     // give a count of 2, which is below 3, so it does not flash.
                     if (oUnit.turnsToWaitUntilNextMove - oUnit.extraMoves > 0)
-                        iTurnsUntilNextMove++;
-                    iUnitsThatHaveMoved++;
+                        iUnitsThatMustWait++;
+                    iPlayerUnits++;
                 }
-                if (iTurnsUntilNextMove >= iUnitsThatHaveMoved)
+                if (iUnitsThatMustWait >= iPlayerUnits)
                 {
                     oGameManager.bEndTurnFlash = true;
                 }
@@ -555,10 +555,10 @@ public class Unit : MonoBehaviour
 
         //let's make sure a mountain or something isn't in the way
         RaycastHit[] hits;
-        float iRangeToTarget = Vector3.Distance(this.transform.position, pTarget.transform.position);
+        float fRangeToTarget = Vector3.Distance(this.transform.position, pTarget.transform.position);
         // The ray starts 0.5 above the shooter, points at 0.5 above the target and is cast as far
         // as the centre-to-centre distance.
-        hits = Physics.RaycastAll(this.transform.position + new Vector3(0, 0.5f, 0), pTarget.transform.position - this.transform.position, iRangeToTarget);
+        hits = Physics.RaycastAll(this.transform.position + new Vector3(0, 0.5f, 0), pTarget.transform.position - this.transform.position, fRangeToTarget);
 
         bool bInGarrison = pTarget.GetComponent<Unit>().localTile.GetComponent<Tile>().garrisonPoint;
         bool bInCover = pTarget.GetComponent<Unit>().localTile.GetComponent<Tile>().cover;
@@ -601,7 +601,7 @@ public class Unit : MonoBehaviour
         try
         {
             {
-                if ((!this.fired) && (iRangeToTarget <= this.maxWeaponRange))
+                if ((!this.fired) && (fRangeToTarget <= this.maxWeaponRange))
                 {
                     int rollD6 = 0;
                     int iMinValue = 0;
@@ -1308,14 +1308,14 @@ public class Unit : MonoBehaviour
                 // The unit is created with new. If the unit list is empty, this placeholder is
                 // what gets passed to Fire.
                 Unit closestEnemy = new Unit(); //default attempt to bring forward from chopping it out
-                float pRange = 999;
+                float range = 999;
                 float closestRange = 999;
                 foreach (Unit oUnit in units)
                 {
-                    pRange = Vector3.Distance(oUnit.transform.position, this.transform.position);
-                    if (pRange < closestRange)
+                    range = Vector3.Distance(oUnit.transform.position, this.transform.position);
+                    if (range < closestRange)
                     {
-                        closestRange = pRange;
+                        closestRange = range;
                         closestEnemy = oUnit;
                     }
                 }
@@ -1355,11 +1355,11 @@ public class Unit : MonoBehaviour
                 units = oGameManager.getAIPlayerUnits();
             }
 
-            float pRange = 999;
+            float range = 999;
             foreach (Unit oUnit in units)
             {
-                pRange = Vector3.Distance(oUnit.transform.position, this.transform.position);
-                if (pRange <= maxWeaponRange)
+                range = Vector3.Distance(oUnit.transform.position, this.transform.position);
+                if (range <= maxWeaponRange)
                 {
                     iTargets++;
                 }
@@ -1424,15 +1424,15 @@ public class Unit : MonoBehaviour
     public GameObject artilleryAIMO()
     {
         List<Unit> playerUnits = oGameManager.getPlayerUnits();
-        GameObject tempString = null;
+        GameObject movementObjective = null;
         bool bCanShootNearestEnemy = false;
 
         try
         {
             foreach (Unit oUnit in playerUnits)
             {
-                float pRange = Vector3.Distance(oUnit.transform.position, this.transform.position);
-                if (pRange <= maxWeaponRange)
+                float range = Vector3.Distance(oUnit.transform.position, this.transform.position);
+                if (range <= maxWeaponRange)
                 {
                     bCanShootNearestEnemy = true;
                 }
@@ -1441,7 +1441,7 @@ public class Unit : MonoBehaviour
             if (bCanShootNearestEnemy == false)
             {
                 GameObject[] victoryPointCollection = GameObject.FindGameObjectsWithTag("VictoryPoint");
-                tempString = victoryPointCollection[0]; //last flag so that this actor also stops blocking line of fire
+                movementObjective = victoryPointCollection[0]; //last flag so that this actor also stops blocking line of fire
             }
         }
         catch (System.NullReferenceException e)
@@ -1450,14 +1450,14 @@ public class Unit : MonoBehaviour
         }
         catch (Exception e) { Debug.Log(e.ToString()); }
 
-        return tempString;
+        return movementObjective;
     }
 
     public GameObject cavalryAIMO()
     {
         List<Unit> playerUnits = oGameManager.getPlayerUnits();
         Unit closestEnemy = new Unit();
-        GameObject tempString = null;
+        GameObject movementObjective = null;
         float playerRange = 999;
         float closestRange = 999;
         bool bPrioritizeTarget = false; ;
@@ -1484,23 +1484,23 @@ public class Unit : MonoBehaviour
             if ((closestEnemy.unitType == "Infantry") && (closestEnemy.strength < 4))
             {
                 bPrioritizeTarget = true;
-                tempString = closestEnemy.gameObject;
+                movementObjective = closestEnemy.gameObject;
             }
             //can it shoot an artillery piece?
             if ((closestEnemy.unitType == "Artillery") && (closestRange < 8))
             {
                 bPrioritizeTarget = true;
-                tempString = closestEnemy.gameObject;
+                movementObjective = closestEnemy.gameObject;
             }
             //can it charge something close?
             if (closestRange < 4)
             {
                 bPrioritizeTarget = true;
-                tempString = closestEnemy.gameObject;
+                movementObjective = closestEnemy.gameObject;
             }
             //nothing to do? charge the closest target anyway
             if (!bPrioritizeTarget)
-                tempString = closestEnemy.gameObject;
+                movementObjective = closestEnemy.gameObject;
         }
         catch (System.NullReferenceException e)
         {
@@ -1511,12 +1511,12 @@ public class Unit : MonoBehaviour
             Debug.Log(e.ToString());
         }
 
-        return tempString;
+        return movementObjective;
     }
 
     public GameObject infantryAIMO()
     {
-        GameObject tempString = null;
+        GameObject movementObjective = null;
         try
         {
             List<Unit> playerUnits = oGameManager.getPlayerUnits();
@@ -1534,16 +1534,16 @@ public class Unit : MonoBehaviour
                 }
             }
 
-            tempString = closestEnemy.gameObject;
+            movementObjective = closestEnemy.gameObject;
 
             //can the unit hit something at a distance? hold position if the AI is ahead
             if ((closestRange < maxWeaponRange) && (oGameManager.playerVPTotal >= oGameManager.playerAIVPTotal))
             {
-                tempString = closestEnemy.gameObject;
+                movementObjective = closestEnemy.gameObject;
             }
             else if ((closestRange < maxWeaponRange) && (oGameManager.playerVPTotal < oGameManager.playerAIVPTotal))
             {
-                tempString = null;
+                movementObjective = null;
             }
 
             //head for a nearby victory point or enemy held garrison
@@ -1554,14 +1554,14 @@ public class Unit : MonoBehaviour
                 float victoryPointRange = Vector3.Distance(this.transform.position, victoryPointCollection[0].transform.position);
                 if ((victoryPointRange < 5) && (!victoryPointCollection[0].GetComponent<Tile>().victoryPointPlayerAI))
                 {
-                    tempString = victoryPointCollection[0].gameObject;
+                    movementObjective = victoryPointCollection[0].gameObject;
                 }
 
                 float garrisonRange = Vector3.Distance(this.transform.position, garrisonCollection[0].transform.position);
                 if ((victoryPointRange < 5) && (garrisonRange < 5) && (garrisonCollection.Length > 0)
                     && (garrisonCollection[0].GetComponent<Tile>().occupant.faction != faction))
                 {
-                    tempString = garrisonCollection[0].gameObject;
+                    movementObjective = garrisonCollection[0].gameObject;
                 }
             }
             catch (Exception e)
@@ -1615,7 +1615,7 @@ public class Unit : MonoBehaviour
         {
             Debug.Log(e.ToString());
         }
-        return tempString;
+        return movementObjective;
     }
 
     public void InfantryUnitVisibleCheck()
