@@ -41,8 +41,8 @@ public class FriedlandGenerator : MonoBehaviour {
         // its column is odd.
         float lfVDepth = -1.9f;
 
-        // This is a fixed tile rotation, and the river and bridge branches below use literal
-        // angles in place of it.
+        // A fixed tile rotation for the river and bridge pieces that turn by 60; the other
+        // pieces use their own angles.
         int lRotationDegrees = 60; //tile rotation
         // The rotation goes up 60 degrees for each tree tile so the trees look varied. The angle
         // keeps growing without wrapping, and Rotate accepts any multiple of 360.
@@ -84,7 +84,7 @@ public class FriedlandGenerator : MonoBehaviour {
                     lOHexTileObject.transform.position = new Vector3(x * lfWidth, 0, lfDepth + y * lfVDepth);
                     lOHexTileObject.gameObject.name = "oRiverTile" + y.ToString() + x.ToString();
 
-                    lOHexTileObject.transform.Rotate(new Vector3(0, 60, 0));
+                    lOHexTileObject.transform.Rotate(new Vector3(0, lRotationDegrees, 0));
 
                     // Marking the river tile occupied is what keeps units off it, because the
                     // occupancy check is the only blocking rule set here; bridge tiles further
@@ -123,7 +123,7 @@ public class FriedlandGenerator : MonoBehaviour {
                     lOHexTileObject.transform.position = new Vector3(x * lfWidth, 0, lfDepth + y * lfVDepth);
                     lOHexTileObject.gameObject.name = "oRiverBendTile" + y.ToString() + x.ToString();
 
-                    lOHexTileObject.transform.Rotate(new Vector3(0, 60, 0));
+                    lOHexTileObject.transform.Rotate(new Vector3(0, lRotationDegrees, 0));
 
                     lOHexTileObject.gameObject.GetComponent<Tile>().occupied = true;
 
@@ -137,7 +137,7 @@ public class FriedlandGenerator : MonoBehaviour {
                     lOHexTileObject.transform.position = new Vector3(x * lfWidth, 0, lfDepth + y * lfVDepth);
                     lOHexTileObject.gameObject.name = "oHexTile" + y.ToString() + x.ToString();
 
-                    lOHexTileObject.transform.Rotate(new Vector3(0, 60, 0));
+                    lOHexTileObject.transform.Rotate(new Vector3(0, lRotationDegrees, 0));
 
 
 
