@@ -27,13 +27,13 @@ public class ArcolaGenerator : MonoBehaviour {
 		// gives x=8.3 and z=0.95-5.7=-4.75.
 		float widthForOffsetHex = 1.66f;
 		float heightForOffsetHex = 0.95f;
-		float widthForOffsetHouses = -1.9f;
+		float depthForOffsetRow = -1.9f;
 
 		// Rotation counters. Each one rises by 60 per use, so neighbouring tiles of the same kind
 		// face different hex sides. Unity wraps angles past 360.
-		int myRand = 60;
-		int myRandHouses = 60;
-		int myRandField = 60;
+		int iTreeRotationCounter = 60;
+		int iHouseRotationCounter = 60;
+		int iFieldTileRotationCounter = 60;
 
 		for (int i = 0; i < 10; i++) {
 			for (int j = 0; j < 10; j++) {
@@ -51,7 +51,7 @@ public class ArcolaGenerator : MonoBehaviour {
 				// for example "54" is row 5, column 4.
 				if (i.ToString () + j.ToString () == "04" || i.ToString () + j.ToString () =="14" || i.ToString () + j.ToString () =="24" || i.ToString () + j.ToString () =="34" || i.ToString () + j.ToString () =="44"  || i.ToString () + j.ToString () =="64" || i.ToString () + j.ToString () =="74" || i.ToString () + j.ToString () =="84" || i.ToString () + j.ToString () =="94") {
 					newHextile = Instantiate (pHexRiverTile);
-					newHextile.transform.position = new Vector3 (j * widthForOffsetHex, 0, heightForOffsetHex + i * widthForOffsetHouses);
+					newHextile.transform.position = new Vector3 (j * widthForOffsetHex, 0, heightForOffsetHex + i * depthForOffsetRow);
 					newHextile.gameObject.name = "oRiverTile" + i.ToString () + j.ToString ();
 					newHextile.transform.Rotate (new Vector3 (0, 0, 0));
 					// River tiles are marked occupied so nothing can be placed or moved onto them.
@@ -59,20 +59,20 @@ public class ArcolaGenerator : MonoBehaviour {
 				}
 				else if(i.ToString () + j.ToString () == "54"){
 					newHextile = Instantiate (pHexBridgeTile);
-					newHextile.transform.position = new Vector3 (j * widthForOffsetHex, 0, heightForOffsetHex + i * widthForOffsetHouses);
+					newHextile.transform.position = new Vector3 (j * widthForOffsetHex, 0, heightForOffsetHex + i * depthForOffsetRow);
 					newHextile.gameObject.name = "oHexTile" + i.ToString () + j.ToString ();
 					newHextile.transform.Rotate(new Vector3(0,0,0));
 				}else if(i.ToString () + j.ToString () == "60" || i.ToString () + j.ToString () == "71" || i.ToString () + j.ToString () == "72" || i.ToString () + j.ToString () =="83" || i.ToString () + j.ToString () == "70" || i.ToString () + j.ToString () =="81" || i.ToString () + j.ToString () =="93" || i.ToString () + j.ToString () =="82" || i.ToString () + j.ToString () =="80" || i.ToString () + j.ToString () =="91" || i.ToString () + j.ToString () == "92" || i.ToString () + j.ToString () =="90" || i.ToString () + j.ToString () =="05" || i.ToString () + j.ToString () =="06" || i.ToString () + j.ToString () =="88"){
 					newHextile = Instantiate (ptreeTile);
-					newHextile.transform.position = new Vector3 (j * widthForOffsetHex, 0, heightForOffsetHex + i * widthForOffsetHouses);
+					newHextile.transform.position = new Vector3 (j * widthForOffsetHex, 0, heightForOffsetHex + i * depthForOffsetRow);
 					newHextile.gameObject.name = "oHexTile" + i.ToString () + j.ToString ();
 					newHextile.transform.Rotate(new Vector3(0,0,0));
 					newHextile.transform.GetComponent<Tile> ().cover = true;
-					newHextile.transform.Rotate (new Vector3 (0, myRand, 0));
-					myRand += 60;
+					newHextile.transform.Rotate (new Vector3 (0, iTreeRotationCounter, 0));
+					iTreeRotationCounter += 60;
 				}else if(i.ToString () + j.ToString () == "55"){
 					newHextile = Instantiate (pHexFieldTile);
-					newHextile.transform.position = new Vector3 (j * widthForOffsetHex, 0, heightForOffsetHex + i * widthForOffsetHouses);
+					newHextile.transform.position = new Vector3 (j * widthForOffsetHex, 0, heightForOffsetHex + i * depthForOffsetRow);
 					newHextile.gameObject.name = "oHexTile" + i.ToString () + j.ToString ();
 					newHextile.gameObject.GetComponent<Tile>().victoryPoint = true;
 					newHextile.gameObject.GetComponent<Tile>().victoryPointValue = 100;
@@ -81,10 +81,10 @@ public class ArcolaGenerator : MonoBehaviour {
 					newHextile.gameObject.tag = "VictoryPoint";
 				}else{
 					newHextile = Instantiate (pHexFieldTile);
-					newHextile.transform.position = new Vector3 (j * widthForOffsetHex, 0, heightForOffsetHex + i * widthForOffsetHouses);
+					newHextile.transform.position = new Vector3 (j * widthForOffsetHex, 0, heightForOffsetHex + i * depthForOffsetRow);
 					newHextile.gameObject.name = "oHexTile" + i.ToString () + j.ToString ();
-					newHextile.transform.Rotate (new Vector3 (0, myRandField, 0));
-					myRandField += 60;
+					newHextile.transform.Rotate (new Vector3 (0, iFieldTileRotationCounter, 0));
+					iFieldTileRotationCounter += 60;
 				}
 
 				// Start units
@@ -196,24 +196,24 @@ public class ArcolaGenerator : MonoBehaviour {
 					GameObject newHouses = Instantiate (pHousei);
 					newHouses.transform.position = newHextile.transform.position;				
 					newHextile.gameObject.GetComponent<Tile> ().occupied = true;
-					newHouses.transform.Rotate (new Vector3 (0, myRandHouses, 0));
-					myRandHouses += 60;
+					newHouses.transform.Rotate (new Vector3 (0, iHouseRotationCounter, 0));
+					iHouseRotationCounter += 60;
 				}
 
 				if (i.ToString () + j.ToString () == "56" || i.ToString () + j.ToString () == "16") {
 					GameObject newHouses = Instantiate (pHouseii);
 					newHouses.transform.position = newHextile.transform.position;				
 					newHextile.gameObject.GetComponent<Tile> ().occupied = true;
-					newHouses.transform.Rotate (new Vector3 (0, myRandHouses, 0));
-					myRandHouses += 60;
+					newHouses.transform.Rotate (new Vector3 (0, iHouseRotationCounter, 0));
+					iHouseRotationCounter += 60;
 				}
 
 				if (i.ToString () + j.ToString () == "15") {
 					GameObject newHouses = Instantiate (pHouseiii);
 					newHouses.transform.position = newHextile.transform.position;				
 					newHextile.gameObject.GetComponent<Tile> ().occupied = true;
-					newHouses.transform.Rotate (new Vector3 (0, myRandHouses, 0));
-					myRandHouses += 60;
+					newHouses.transform.Rotate (new Vector3 (0, iHouseRotationCounter, 0));
+					iHouseRotationCounter += 60;
 				}
 
 			}

@@ -54,18 +54,19 @@ public class BorodinoGenerator : MonoBehaviour
         Camera.main.transform.position = new Vector3(6.4f, 6.2f, -20.0f);
 
         // Spacing between hex centres along x, measured per row.
-        float hextodec = 1.66f;
+        float widthForOffsetHex = 1.66f;
         // The z offset for odd rows. It is reset for every cell inside the loop, so this starting
         // value is overwritten before it is used.
-        float riverOffset = 0.95f;
+        float heightForOffsetHex = 0.95f;
         // Spacing between columns along z. It is negative, so columns are laid out toward −z.
-        float tempLine = -1.90f;
+        float depthForOffsetRow = -1.90f;
 
-        // tpos, dpos and dcpos are rotation counters for woods, plain fields and buildings. They
-        // keep going up for the whole grid rather than starting again on each row.
-        int tpos = 60;
-        int dpos = 60;
-        int dcpos = 60;
+        // iTreeRotationCounter, iFieldTileRotationCounter and iHouseRotationCounter are rotation
+        // counters for woods, plain fields and buildings. They keep going up for the whole grid
+        // rather than starting again on each row.
+        int iTreeRotationCounter = 60;
+        int iFieldTileRotationCounter = 60;
+        int iHouseRotationCounter = 60;
         //------------ field generation
            for (int nbrColumn = 10; nbrColumn < 38; nbrColumn++)
            {
@@ -75,11 +76,11 @@ public class BorodinoGenerator : MonoBehaviour
                    // shift.
                    if(nbrRow % 2 == 0)
                    {
-                       riverOffset = 0f;
+                       heightForOffsetHex = 0f;
                    }
                    else
                    {
-                       riverOffset = .95f;
+                       heightForOffsetHex = .95f;
                    }
                    GameObject newHexTile;
                    // This if/else-if chain is tested in order, and the first list that contains a
@@ -120,10 +121,10 @@ public class BorodinoGenerator : MonoBehaviour
                    {
                        newHexTile = Instantiate(pHexRiverTile);
                        // World position comes from the cell: x = row × 1.66 and z = shift + column
-                       // × −1.90. For example, column 12, row 11 (odd) gives x = 18.26 and z =
-                       // 0.95 − 22.8 = −21.85. Because tempLine is negative, higher columns lie
+                       // × −1.90. For example, column 12, row 11 (odd) gives x = 18.26 and z = 0.95
+                       // − 22.8 = −21.85. Because depthForOffsetRow is negative, higher columns lie
                        // further toward −z.
-                       newHexTile.transform.position = new Vector3(nbrRow * hextodec, 0.0f, riverOffset + nbrColumn * tempLine);
+                       newHexTile.transform.position = new Vector3(nbrRow * widthForOffsetHex, 0.0f, heightForOffsetHex + nbrColumn * depthForOffsetRow);
                        // River tiles use the "oRiverTile" prefix instead of "oHexTile". A saved
                        // unit whose tile name points at a river cell is found under this prefix.
                        newHexTile.gameObject.name = "oRiverTile" + nbrColumn.ToString() + nbrRow.ToString();
@@ -143,7 +144,7 @@ public class BorodinoGenerator : MonoBehaviour
                        // Bridges use the ordinary "oHexTile" name and are not flagged occupied,
                        // unlike the river cells around them.
                        newHexTile = Instantiate(pHexBridgeTile);
-                       newHexTile.transform.position = new Vector3(nbrRow * hextodec, 0.0f, riverOffset + nbrColumn * tempLine);
+                       newHexTile.transform.position = new Vector3(nbrRow * widthForOffsetHex, 0.0f, heightForOffsetHex + nbrColumn * depthForOffsetRow);
                        newHexTile.gameObject.name = "oHexTile" + nbrColumn.ToString() + nbrRow.ToString();
                        newHexTile.transform.Rotate(new Vector3(0f, 0, 0f));
                    }
@@ -155,7 +156,7 @@ public class BorodinoGenerator : MonoBehaviour
                        // These bridges are turned −60° so the deck lines up with a river that runs
                        // at that angle.
                        newHexTile = Instantiate(pHexBridgeTile);
-                       newHexTile.transform.position = new Vector3(nbrRow * hextodec, 0.0f, riverOffset + nbrColumn * tempLine);
+                       newHexTile.transform.position = new Vector3(nbrRow * widthForOffsetHex, 0.0f, heightForOffsetHex + nbrColumn * depthForOffsetRow);
                        newHexTile.gameObject.name = "oHexTile" + nbrColumn.ToString() + nbrRow.ToString();
                        newHexTile.transform.Rotate(new Vector3(0f, -60f, 0f));
                     }
@@ -165,7 +166,7 @@ public class BorodinoGenerator : MonoBehaviour
                        // A single bridge turned +60°. "2718" also appears in a later river list,
                        // but this branch comes first, so that cell gets a bridge.
                        newHexTile = Instantiate(pHexBridgeTile);
-                       newHexTile.transform.position = new Vector3(nbrRow * hextodec, 0.0f, riverOffset + nbrColumn * tempLine);
+                       newHexTile.transform.position = new Vector3(nbrRow * widthForOffsetHex, 0.0f, heightForOffsetHex + nbrColumn * depthForOffsetRow);
                        newHexTile.gameObject.name = "oHexTile" + nbrColumn.ToString() + nbrRow.ToString();
                        newHexTile.transform.Rotate(new Vector3(0f, 60f, 0f));
                         }
@@ -181,7 +182,7 @@ public class BorodinoGenerator : MonoBehaviour
                        // Straight river pieces turned +60°. They differ from the first river list
                        // only in angle.
                        newHexTile = Instantiate(pHexRiverTile);
-                       newHexTile.transform.position = new Vector3(nbrRow * hextodec, 0.0f, riverOffset + nbrColumn * tempLine);
+                       newHexTile.transform.position = new Vector3(nbrRow * widthForOffsetHex, 0.0f, heightForOffsetHex + nbrColumn * depthForOffsetRow);
                        newHexTile.gameObject.name = "oRiverTile" + nbrColumn.ToString() + nbrRow.ToString();
                        newHexTile.transform.Rotate(new Vector3(0f, 60f, 0f));
                        newHexTile.gameObject.GetComponent<Tile>().occupied = true;
@@ -206,7 +207,7 @@ public class BorodinoGenerator : MonoBehaviour
                        // Straight river pieces turned −60°. Keys here that also appear in an
                        // earlier bridge list still get a bridge.
                        newHexTile = Instantiate(pHexRiverTile);
-                       newHexTile.transform.position = new Vector3(nbrRow * hextodec, 0.0f, riverOffset + nbrColumn * tempLine);
+                       newHexTile.transform.position = new Vector3(nbrRow * widthForOffsetHex, 0.0f, heightForOffsetHex + nbrColumn * depthForOffsetRow);
                        newHexTile.gameObject.name = "oRiverTile" + nbrColumn.ToString() + nbrRow.ToString();
                        newHexTile.transform.Rotate(new Vector3(0f, -60f, 0f));
                         newHexTile.gameObject.GetComponent<Tile>().occupied = true;
@@ -230,7 +231,7 @@ public class BorodinoGenerator : MonoBehaviour
                        // River bend pieces. The bend lists below differ only in the Y rotation
                        // applied, which sets the direction the bend turns.
                        newHexTile = Instantiate(pHexRiverbendTile);
-                       newHexTile.transform.position = new Vector3(nbrRow * hextodec, 0.0f, riverOffset + nbrColumn * tempLine);
+                       newHexTile.transform.position = new Vector3(nbrRow * widthForOffsetHex, 0.0f, heightForOffsetHex + nbrColumn * depthForOffsetRow);
                        newHexTile.gameObject.name = "oRiverBendTile" + nbrColumn.ToString() + nbrRow.ToString();
                        newHexTile.transform.Rotate(new Vector3(0f, 0, 0f));
                         newHexTile.gameObject.GetComponent<Tile>().occupied = true;
@@ -253,7 +254,7 @@ public class BorodinoGenerator : MonoBehaviour
                    {
                        // Bend turned 180°.
                        newHexTile = Instantiate(pHexRiverbendTile);
-                       newHexTile.transform.position = new Vector3(nbrRow * hextodec, 0.0f, riverOffset + nbrColumn * tempLine);
+                       newHexTile.transform.position = new Vector3(nbrRow * widthForOffsetHex, 0.0f, heightForOffsetHex + nbrColumn * depthForOffsetRow);
                        newHexTile.gameObject.name = "oRiverBendTile" + nbrColumn.ToString() + nbrRow.ToString();
                        newHexTile.transform.Rotate(new Vector3(0f, 180f, 0f));
                         newHexTile.gameObject.GetComponent<Tile>().occupied = true;
@@ -270,7 +271,7 @@ public class BorodinoGenerator : MonoBehaviour
                    {
                        // Bend turned −60°.
                        newHexTile = Instantiate(pHexRiverbendTile);
-                       newHexTile.transform.position = new Vector3(nbrRow * hextodec, 0.0f, riverOffset + nbrColumn * tempLine);
+                       newHexTile.transform.position = new Vector3(nbrRow * widthForOffsetHex, 0.0f, heightForOffsetHex + nbrColumn * depthForOffsetRow);
                        newHexTile.gameObject.name = "oRiverBendTile" + nbrColumn.ToString() + nbrRow.ToString();
                        newHexTile.transform.Rotate(new Vector3(0f, -60f, 0f));
                         newHexTile.gameObject.GetComponent<Tile>().occupied = true;
@@ -303,7 +304,7 @@ public class BorodinoGenerator : MonoBehaviour
                        // Bend turned −120°. "1847" appears twice in this list, but one match is
                        // enough.
                        newHexTile = Instantiate(pHexRiverbendTile);
-                       newHexTile.transform.position = new Vector3(nbrRow * hextodec, 0.0f, riverOffset + nbrColumn * tempLine);
+                       newHexTile.transform.position = new Vector3(nbrRow * widthForOffsetHex, 0.0f, heightForOffsetHex + nbrColumn * depthForOffsetRow);
                        newHexTile.gameObject.name = "oRiverBendTile" + nbrColumn.ToString() + nbrRow.ToString();
                        newHexTile.transform.Rotate(new Vector3(0f, -120f, 0f));
                         newHexTile.gameObject.GetComponent<Tile>().occupied = true;
@@ -333,7 +334,7 @@ public class BorodinoGenerator : MonoBehaviour
                    {
                        // Bend turned +60°.
                        newHexTile = Instantiate(pHexRiverbendTile);
-                       newHexTile.transform.position = new Vector3(nbrRow * hextodec, 0.0f, riverOffset + nbrColumn * tempLine);
+                       newHexTile.transform.position = new Vector3(nbrRow * widthForOffsetHex, 0.0f, heightForOffsetHex + nbrColumn * depthForOffsetRow);
                        newHexTile.gameObject.name = "oRiverBendTile" + nbrColumn.ToString() + nbrRow.ToString();
                        newHexTile.transform.Rotate(new Vector3(0f, 60f, 0f));
                         newHexTile.gameObject.GetComponent<Tile>().occupied = true;
@@ -350,7 +351,7 @@ public class BorodinoGenerator : MonoBehaviour
                    {
                        // Bend turned +120°.
                        newHexTile = Instantiate(pHexRiverbendTile);
-                       newHexTile.transform.position = new Vector3(nbrRow * hextodec, 0.0f, riverOffset + nbrColumn * tempLine);
+                       newHexTile.transform.position = new Vector3(nbrRow * widthForOffsetHex, 0.0f, heightForOffsetHex + nbrColumn * depthForOffsetRow);
                        newHexTile.gameObject.name = "oRiverBendTile" + nbrColumn.ToString() + nbrRow.ToString();
                        newHexTile.transform.Rotate(new Vector3(0f, 120f, 0f));
                         newHexTile.gameObject.GetComponent<Tile>().occupied = true;
@@ -441,19 +442,19 @@ public class BorodinoGenerator : MonoBehaviour
                        nbrColumn.ToString() + nbrRow.ToString() == "3724" )
                    {
                        // Wood tiles give cover. The first Rotate by 0 does nothing. The actual
-                       // facing comes from tpos.
+                       // facing comes from iTreeRotationCounter.
                        newHexTile = Instantiate(ptreeTile);
-                       newHexTile.transform.position = new Vector3(nbrRow * hextodec, 0.0f, riverOffset + nbrColumn * tempLine);
+                       newHexTile.transform.position = new Vector3(nbrRow * widthForOffsetHex, 0.0f, heightForOffsetHex + nbrColumn * depthForOffsetRow);
                        newHexTile.gameObject.name = "oHexTile" + nbrColumn.ToString() + nbrRow.ToString();
                        newHexTile.transform.Rotate(new Vector3(0f, 0, 0f));
                         newHexTile.transform.GetComponent<Tile>().cover = true;
-                        // tpos goes up by 60 for each wood tile, so neighbouring woods face
-                        // different ways and the pattern does not look repeated: 60, 120, 180 and
-                        // so on. Rotate adds to the current angle and the value is never wrapped,
-                        // but any angle above 360 looks the same as its remainder after dividing
-                        // by 360.
-                        newHexTile.transform.Rotate(new Vector3(0f, tpos, 0f));
-                        tpos += 60;
+                        // iTreeRotationCounter goes up by 60 for each wood tile, so neighbouring
+                        // woods face different ways and the pattern does not look repeated: 60,
+                        // 120, 180 and so on. Rotate adds to the current angle and the value is
+                        // never wrapped, but any angle above 360 looks the same as its remainder
+                        // after dividing by 360.
+                        newHexTile.transform.Rotate(new Vector3(0f, iTreeRotationCounter, 0f));
+                        iTreeRotationCounter += 60;
                    }
                    else if (
                        nbrColumn.ToString() + nbrRow.ToString() == "2727" ||
@@ -465,7 +466,7 @@ public class BorodinoGenerator : MonoBehaviour
                        // cover and carry the redoubt flag. blockedTo is set to "E_F" for all of
                        // them.
                        newHexTile = Instantiate(pRedoubt);
-                       newHexTile.transform.position = new Vector3(nbrRow * hextodec, 0.25f, riverOffset + nbrColumn * tempLine);
+                       newHexTile.transform.position = new Vector3(nbrRow * widthForOffsetHex, 0.25f, heightForOffsetHex + nbrColumn * depthForOffsetRow);
                        newHexTile.gameObject.name = "oHexTile" + nbrColumn.ToString() + nbrRow.ToString();
                        newHexTile.transform.Rotate(new Vector3(0f, 60f, 0f));
                         newHexTile.gameObject.GetComponent<Tile>().blockedTo = "E_F";
@@ -479,7 +480,7 @@ public class BorodinoGenerator : MonoBehaviour
                        // This redoubt is set up like the others and is also worth 100 victory
                        // points. The "VictoryPoint" tag lets it be found by tag.
                        newHexTile = Instantiate(pRedoubt);
-                       newHexTile.transform.position = new Vector3(nbrRow * hextodec, 0.25f, riverOffset + nbrColumn * tempLine);
+                       newHexTile.transform.position = new Vector3(nbrRow * widthForOffsetHex, 0.25f, heightForOffsetHex + nbrColumn * depthForOffsetRow);
                        newHexTile.gameObject.name = "oHexTile" + nbrColumn.ToString() + nbrRow.ToString();
                        newHexTile.transform.Rotate(new Vector3(0f, 60f, 0f));
                        newHexTile.gameObject.GetComponent<Tile>().blockedTo = "E_F";
@@ -499,7 +500,7 @@ public class BorodinoGenerator : MonoBehaviour
                        // A church tile that counts as a garrison point and is worth 100 victory
                        // points, tagged "garrison".
                        newHexTile = Instantiate(pChurch);
-                       newHexTile.transform.position = new Vector3(nbrRow * hextodec, 0.0f, riverOffset + nbrColumn * tempLine);
+                       newHexTile.transform.position = new Vector3(nbrRow * widthForOffsetHex, 0.0f, heightForOffsetHex + nbrColumn * depthForOffsetRow);
                        newHexTile.gameObject.name = "oHexTile" + nbrColumn.ToString() + nbrRow.ToString();
                        newHexTile.gameObject.GetComponent<Tile>().garrisonPoint = true;
                        newHexTile.gameObject.GetComponent<Tile>().victoryPointValue = 100;
@@ -539,21 +540,21 @@ public class BorodinoGenerator : MonoBehaviour
                        // The raised grey field cells sit at the same 0.25 height as the redoubts
                        // and all face −120°.
                        newHexTile = Instantiate(pHexFieldTile);
-                       newHexTile.transform.position = new Vector3(nbrRow * hextodec, 0.25f, riverOffset + nbrColumn * tempLine);
+                       newHexTile.transform.position = new Vector3(nbrRow * widthForOffsetHex, 0.25f, heightForOffsetHex + nbrColumn * depthForOffsetRow);
                        newHexTile.gameObject.name = "oHexTile" + nbrColumn.ToString() + nbrRow.ToString();
                        newHexTile.transform.Rotate(new Vector3(0f, -120, 0f));
                        newHexTile.GetComponentInChildren<MeshRenderer>().material.color = Color.grey;
                    }
                    else
                    {
-                       // Plain field cells rotate in 60° steps using dpos, which works the same
-                       // way as tpos. The grid is always walked in the same order, so every build
-                       // gives each cell the same facing.
+                       // Plain field cells rotate in 60° steps using iFieldTileRotationCounter,
+                       // which works the same way as iTreeRotationCounter. The grid is always
+                       // walked in the same order, so every build gives each cell the same facing.
                        newHexTile = Instantiate(pHexFieldTile);
-                       newHexTile.transform.position = new Vector3(nbrRow * hextodec, 0.0f, riverOffset + nbrColumn * tempLine);
+                       newHexTile.transform.position = new Vector3(nbrRow * widthForOffsetHex, 0.0f, heightForOffsetHex + nbrColumn * depthForOffsetRow);
                        newHexTile.gameObject.name = "oHexTile" + nbrColumn.ToString() + nbrRow.ToString();
-                       newHexTile.transform.Rotate(new Vector3(0f, dpos, 0f));
-                        dpos += 60;
+                       newHexTile.transform.Rotate(new Vector3(0f, iFieldTileRotationCounter, 0f));
+                        iFieldTileRotationCounter += 60;
                    }
                    // start Units
                    if(!loadedFromSave)
@@ -770,11 +771,11 @@ public class BorodinoGenerator : MonoBehaviour
                        newhousei = Instantiate(pChurch);
                        newhousei.transform.position = newHexTile.transform.position;
                        newHexTile.gameObject.GetComponent<Tile>().garrisonPoint = true;
-                        // dcpos is shared by all building types and goes up by 60 each time, so
-                        // each building faces a different direction in the order the grid is
-                        // walked.
-                        newhousei.transform.Rotate(new Vector3(0f, dcpos, 0f));
-                        dcpos += 60;
+                        // iHouseRotationCounter is shared by all building types and goes up by 60
+                        // each time, so each building faces a different direction in the order the
+                        // grid is walked.
+                        newhousei.transform.Rotate(new Vector3(0f, iHouseRotationCounter, 0f));
+                        iHouseRotationCounter += 60;
                    }
                    //end church
                    else if (nbrColumn.ToString() + nbrRow.ToString() == "2235" ||
@@ -786,8 +787,8 @@ public class BorodinoGenerator : MonoBehaviour
                        newhouseii = Instantiate(pHouseiii);
                        newhouseii.transform.position = newHexTile.transform.position;
                        newHexTile.gameObject.GetComponent<Tile>().occupied = true;
-                       newhouseii.transform.Rotate(new Vector3(0f, dcpos, 0f));
-                        dcpos += 60;
+                       newhouseii.transform.Rotate(new Vector3(0f, iHouseRotationCounter, 0f));
+                        iHouseRotationCounter += 60;
                     }
                    else if (
                        nbrColumn.ToString() + nbrRow.ToString() == "2323")
@@ -797,8 +798,8 @@ public class BorodinoGenerator : MonoBehaviour
                        newhousei = Instantiate(pHousei);
                        newhousei.transform.position = newHexTile.transform.position;
                        newHexTile.gameObject.GetComponent<Tile>().occupied = true;
-                       newhousei.transform.Rotate(new Vector3(0f, dcpos, 0f));
-                        dcpos += 60;
+                       newhousei.transform.Rotate(new Vector3(0f, iHouseRotationCounter, 0f));
+                        iHouseRotationCounter += 60;
                     }
 
                 }

@@ -28,10 +28,10 @@ public class MarengoGenerator : MonoBehaviour
         ptrCamera.position = new Vector3(6.4f, 6.2f, -20f);
 
         float ofTileDeltaX = 1.66f;
-        float ofTileDeltaY = 0.95f;
-        float ofOffsetY = -1.9f;
-        int iCount = 60;
-        int iCountTwo = 60;
+        float ofTileDeltaZ = 0.95f;
+        float ofOffsetZ = -1.9f;
+        int iTreeRotationCounter = 60;
+        int iFieldTileRotationCounter = 60;
         // Rows y run from 0 to 9. Each row steps -1.9 along z, and each column x steps 1.66 along
         // x.
         for (int y = 0; y < 10; y++)
@@ -41,11 +41,11 @@ public class MarengoGenerator : MonoBehaviour
                 //if uneven, offset for uneven height! (because hexagon tiling)
                 if (x % 2 == 0)
                 {
-                    ofTileDeltaY = 0.0f;
+                    ofTileDeltaZ = 0.0f;
                 }
                 else
                 {
-                    ofTileDeltaY = 0.95f;
+                    ofTileDeltaZ = 0.95f;
                 }
 
                 GameObject buffer;
@@ -53,7 +53,7 @@ public class MarengoGenerator : MonoBehaviour
                 if (y.ToString() + x.ToString() == "74" || y.ToString() + x.ToString() == "25")
                 {
                     buffer = Instantiate(ptreeTile);
-                    buffer.transform.position = new Vector3(x * ofTileDeltaX, 0, ofTileDeltaY + y * ofOffsetY); //transform position
+                    buffer.transform.position = new Vector3(x * ofTileDeltaX, 0, ofTileDeltaZ + y * ofOffsetZ); //transform position
                     // The name is built from the same row and column digits. Save files and
                     // GameObject.Find rely on it to locate this tile again.
                     buffer.gameObject.name = "oHexTile" + y.ToString() + x.ToString();
@@ -62,19 +62,19 @@ public class MarengoGenerator : MonoBehaviour
                     buffer.GetComponent<Tile>().cover = true;
                     // Each tree tile is turned a further 60 degrees, so the two tree tiles get 60
                     // and 120 degrees. Angles past 360 simply wrap around.
-                    buffer.transform.Rotate(new Vector3(0, iCount, 0));
-                    iCount = iCount + 60;
+                    buffer.transform.Rotate(new Vector3(0, iTreeRotationCounter, 0));
+                    iTreeRotationCounter = iTreeRotationCounter + 60;
                 }
 
                 //victory point on tile 5 : 4
                 else if (y.ToString() + x.ToString() == "54")
                 {
                     buffer = Instantiate(pHexFieldTile);
-                    buffer.transform.position = new Vector3(x * ofTileDeltaX, 0, ofTileDeltaY + y * ofOffsetY); //transform position
+                    buffer.transform.position = new Vector3(x * ofTileDeltaX, 0, ofTileDeltaZ + y * ofOffsetZ); //transform position
                     buffer.gameObject.name = "oHexTile" + y.ToString() + x.ToString();
 
                     // The victory point tile keeps a fixed -120 degree turn and does not advance
-                    // iCountTwo.
+                    // iFieldTileRotationCounter.
                     buffer.transform.Rotate(new Vector3(0, -120, 0));
 
                     buffer.gameObject.GetComponent<Tile>().victoryPoint = true;
@@ -85,12 +85,12 @@ public class MarengoGenerator : MonoBehaviour
                 else
                 {
                     buffer = Instantiate(pHexFieldTile);
-                    buffer.transform.position = new Vector3(x * ofTileDeltaX, 0, ofTileDeltaY + y * ofOffsetY); //transform position
+                    buffer.transform.position = new Vector3(x * ofTileDeltaX, 0, ofTileDeltaZ + y * ofOffsetZ); //transform position
                     buffer.gameObject.name = "oHexTile" + y.ToString() + x.ToString();
                     // Each plain field tile gets the next multiple of 60 degrees, giving varied
                     // orientations that still fit the hex grid.
-                    buffer.transform.Rotate(new Vector3(0, iCountTwo, 0));
-                    iCountTwo = iCountTwo + 60;
+                    buffer.transform.Rotate(new Vector3(0, iFieldTileRotationCounter, 0));
+                    iFieldTileRotationCounter = iFieldTileRotationCounter + 60;
                 }
 
                 //if not loaded from a savegame:

@@ -131,15 +131,16 @@ public class RandomGenerator : MonoBehaviour {
         // Camera position is fixed and does not depend on map size.
         Camera.main.transform.position = new Vector3(6.4f, 6.2f, -20);
 
-        // Hex spacing: z is the column step, h the row step (negative, rows go toward -Z),
-        // iPosition the half-row shift for odd columns.
-        float z = 1.66f;
-        float iPosition = 0.95f;
-        float h = -1.9f;
+        // Hex spacing: widthForOffsetHex is the column step along x, depthForOffsetRow the row
+        // step (negative, rows go toward -Z), heightForOffsetHex the half-row shift for odd
+        // columns.
+        float widthForOffsetHex = 1.66f;
+        float heightForOffsetHex = 0.95f;
+        float depthForOffsetRow = -1.9f;
         // Rotation counters grow by 60 per object so neighbouring trees, houses and field tiles
         // face different ways.
         int iTreeRotationCounter = 60;
-        int iHHouseRotationCounter = 60;
+        int iHouseRotationCounter = 60;
         int iFieldTileRotationCounter = 60;
         int lowerBound = 0;
         int upperBound = 0;
@@ -472,11 +473,11 @@ public class RandomGenerator : MonoBehaviour {
                 // giving the hex offset.
                 if (j % 2 == 0)
                 {
-                    iPosition = 0;
+                    heightForOffsetHex = 0;
                 }
                 else
                 {
-                    iPosition = 0.95f;
+                    heightForOffsetHex = 0.95f;
                 }
 
                 GameObject oTemp;
@@ -486,7 +487,7 @@ public class RandomGenerator : MonoBehaviour {
                 if (sGamePieces.Contains(i.ToString()+j.ToString()))
                 {
                     oTemp = Instantiate(pHexRiverTile);
-                    oTemp.transform.position = new Vector3((j * z), 0, iPosition + (i * h));
+                    oTemp.transform.position = new Vector3((j * widthForOffsetHex), 0, heightForOffsetHex + (i * depthForOffsetRow));
                     oTemp.name = "oRiverTile" + i + j;
                     oTemp.transform.Rotate(new Vector3(0, 60, 0));
                     // River tiles are marked occupied so units cannot enter them.
@@ -495,14 +496,14 @@ public class RandomGenerator : MonoBehaviour {
                 else if (sBridges.Contains(i.ToString()+j.ToString()))
                 {
                     oTemp = Instantiate(pHexBridgeTile);
-                    oTemp.transform.position = new Vector3((j * z), 0, iPosition + (i * h));
+                    oTemp.transform.position = new Vector3((j * widthForOffsetHex), 0, heightForOffsetHex + (i * depthForOffsetRow));
                     oTemp.name = "oHexTile" + i + j;
                     oTemp.transform.Rotate(new Vector3(0, 60, 0));
                 }
                 else if (sTrees.Contains(i.ToString() + j.ToString()))
                 {
                     oTemp = Instantiate(ptreeTile);
-                    oTemp.transform.position = new Vector3((j * z), 0, iPosition + (i * h));
+                    oTemp.transform.position = new Vector3((j * widthForOffsetHex), 0, heightForOffsetHex + (i * depthForOffsetRow));
                     oTemp.name = "oHexTile" + i + j;
                     oTemp.transform.Rotate(new Vector3(0, 0, 0));
                     oTemp.transform.GetComponent<Tile>().cover = true;
@@ -512,7 +513,7 @@ public class RandomGenerator : MonoBehaviour {
                 else if (sHouses.Contains(i.ToString() +j.ToString()))
                 {
                     oTemp = Instantiate(pHouseii);
-                    oTemp.transform.position = new Vector3((j * z), 0, iPosition + (i * h));
+                    oTemp.transform.position = new Vector3((j * widthForOffsetHex), 0, heightForOffsetHex + (i * depthForOffsetRow));
                     oTemp.name = "oHexTile" + i + j;
                     oTemp.transform.Rotate(new Vector3(0, -120, 0));
                     oTemp.gameObject.GetComponent<Tile>().garrisonPoint = true;
@@ -528,7 +529,7 @@ public class RandomGenerator : MonoBehaviour {
                 else
                 {
                      oTemp = Instantiate(pHexFieldTile);
-                    oTemp.transform.position = new Vector3((j * z), 0, iPosition + (i * h));
+                    oTemp.transform.position = new Vector3((j * widthForOffsetHex), 0, heightForOffsetHex + (i * depthForOffsetRow));
                      oTemp.name = "oHexTile" + i + j;
                     oTemp.transform.Rotate(new Vector3(0, iFieldTileRotationCounter, 0));
                     iFieldTileRotationCounter = iFieldTileRotationCounter + 60;
@@ -543,8 +544,8 @@ public class RandomGenerator : MonoBehaviour {
                     oTempHouse = Instantiate(pHousei);
                     oTempHouse.transform.position = oTemp.transform.position;
                     oTemp.gameObject.GetComponent<Tile>().occupied = true;
-                    oTempHouse.transform.Rotate(new Vector3(0, iHHouseRotationCounter, 0));
-                    iHHouseRotationCounter = iHHouseRotationCounter + 60;
+                    oTempHouse.transform.Rotate(new Vector3(0, iHouseRotationCounter, 0));
+                    iHouseRotationCounter = iHouseRotationCounter + 60;
                 }
 
                 if (sRandomHouses.Contains(i.ToString() + j.ToString()) && i % 2 == 1)
@@ -553,8 +554,8 @@ public class RandomGenerator : MonoBehaviour {
                     oWindmill = Instantiate(pwindmill);
                     oWindmill.transform.position = oTemp.transform.position;
                     oTemp.gameObject.GetComponent<Tile>().occupied = true;
-                    oWindmill.transform.Rotate(new Vector3(0, iHHouseRotationCounter, 0));
-                    iHHouseRotationCounter = iHHouseRotationCounter + 60;
+                    oWindmill.transform.Rotate(new Vector3(0, iHouseRotationCounter, 0));
+                    iHouseRotationCounter = iHouseRotationCounter + 60;
                 }
 
                 // Units sit on the tile's position; occupant holds the last unit placed there if

@@ -24,10 +24,10 @@ public class TelnitzGenerator : MonoBehaviour
 		Camera.main.transform.position = new Vector3(6.4f, 6.2f, -20f);
 		float widthForOffsetHex = 1.66f;
 		float heightForOffsetHex = 0.95f;
-		float widthForOffsetHouses = -1.9f;
-		int myRand = 60;
-		int myRandHouses = 60;
-		int myRandField = 60;
+		float depthForOffsetRow = -1.9f;
+		int iTreeRotationCounter = 60;
+		int iHouseRotationCounter = 60;
+		int iFieldTileRotationCounter = 60;
 		for (int i = 0; i < 10; i++)
 		{
 			for (int j = 0; j < 10; j++)
@@ -49,20 +49,20 @@ public class TelnitzGenerator : MonoBehaviour
 				if (i + j.ToString() == "74" || i + j.ToString() == "85" || i + j.ToString() == "75" || i + j.ToString() == "86")
 				{
 					newHextile = Instantiate(ptreeTile);
-					newHextile.transform.position = new Vector3(j * widthForOffsetHex, 0f, heightForOffsetHex + i * widthForOffsetHouses);
+					newHextile.transform.position = new Vector3(j * widthForOffsetHex, 0f, heightForOffsetHex + i * depthForOffsetRow);
 					newHextile.gameObject.name = "oHexTile" + i + j;
 					newHextile.transform.Rotate(new Vector3(0f, 0f, 0f));
 					newHextile.transform.GetComponent<Tile>().cover = true;
 					// Each wood tile turns a further 60 degrees (60, 120, 180, 240) so adjacent
-					// woods don't look identical. Field tiles do the same with myRandField, and
-					// houses with myRandHouses.
-					newHextile.transform.Rotate(new Vector3(0f, myRand, 0f));
-					myRand += 60;
+					// woods don't look identical. Field tiles do the same with
+					// iFieldTileRotationCounter, and houses with iHouseRotationCounter.
+					newHextile.transform.Rotate(new Vector3(0f, iTreeRotationCounter, 0f));
+					iTreeRotationCounter += 60;
 				}
 				else if (i + j.ToString() == "73")
 				{
 					newHextile = Instantiate(pChurch);
-					newHextile.transform.position = new Vector3(j * widthForOffsetHex, 0f, heightForOffsetHex + i * widthForOffsetHouses);
+					newHextile.transform.position = new Vector3(j * widthForOffsetHex, 0f, heightForOffsetHex + i * depthForOffsetRow);
 					newHextile.gameObject.name = "oHexTile" + i + j;
 					// The church is the only tile marked as both garrison and victory point. The
 					// "garrison" tag lets other code find it by tag.
@@ -75,10 +75,10 @@ public class TelnitzGenerator : MonoBehaviour
 				else
 				{
 					newHextile = Instantiate(pHexFieldTile);
-					newHextile.transform.position = new Vector3(j * widthForOffsetHex, 0f, heightForOffsetHex + i * widthForOffsetHouses);
+					newHextile.transform.position = new Vector3(j * widthForOffsetHex, 0f, heightForOffsetHex + i * depthForOffsetRow);
 					newHextile.gameObject.name = "oHexTile" + i + j;
-					newHextile.transform.Rotate(new Vector3(0f, myRandField, 0f));
-					myRandField += 60;
+					newHextile.transform.Rotate(new Vector3(0f, iFieldTileRotationCounter, 0f));
+					iFieldTileRotationCounter += 60;
 				}
 				// Opening units are only spawned on a new game. On load, the tiles are built first
 				// and units are added afterwards from the file.
@@ -136,16 +136,16 @@ public class TelnitzGenerator : MonoBehaviour
 					// CreateEligibleTile then offers neither a move nor a charge onto it, so the
 					// house blocks the hex.
 					newHextile.gameObject.GetComponent<Tile>().occupied = true;
-					newHouses.transform.Rotate(new Vector3(0f, myRandHouses, 0f));
-					myRandHouses += 60;
+					newHouses.transform.Rotate(new Vector3(0f, iHouseRotationCounter, 0f));
+					iHouseRotationCounter += 60;
 				}
 				if (i + j.ToString() == "64" || i + j.ToString() == "92")
 				{
 					GameObject newHouses = Instantiate(pHouseiii);
 					newHouses.transform.position = newHextile.transform.position;
 					newHextile.gameObject.GetComponent<Tile>().occupied = true;
-					newHouses.transform.Rotate(new Vector3(0f, myRandHouses, 0f));
-					myRandHouses += 60;
+					newHouses.transform.Rotate(new Vector3(0f, iHouseRotationCounter, 0f));
+					iHouseRotationCounter += 60;
 				}
 			}
 		}
