@@ -237,7 +237,6 @@ public class ArcolaGenerator : MonoBehaviour {
 					// The type checks are separate ifs, so text matching several of them creates
 					// one unit for each match.
 					if (totalLine.Split ('|') [1].Contains ("Line")) {
-						string stileName = totalLine.Split ('|') [3];
 
 						// If no tile with this name exists, Find returns null and the next line
 						// throws. That stops the whole load, because nothing here catches it.
@@ -266,7 +265,6 @@ public class ArcolaGenerator : MonoBehaviour {
 					}
 
 					if (totalLine.Split ('|') [1].Contains ("Cav")) {
-						string stileName = totalLine.Split ('|') [3];
 						newHextile = GameObject.Find (totalLine.Split ('|') [3]);
 						newUnit = Instantiate (pUFrenchCavalry);
 						newUnit.transform.position = newHextile.transform.position;
@@ -286,7 +284,6 @@ public class ArcolaGenerator : MonoBehaviour {
 					}
 
 					if (totalLine.Split ('|') [1].Contains ("Art")) {
-						string stileName = totalLine.Split ('|') [3];
 						newHextile = GameObject.Find (totalLine.Split ('|') [3]);
 						newUnit = Instantiate (pUFrenchArtillery);
 						newUnit.transform.position = newHextile.transform.position;
@@ -306,7 +303,6 @@ public class ArcolaGenerator : MonoBehaviour {
 					}
 				} else {
 					if (totalLine.Split ('|') [1].Contains ("Line") || totalLine.Split ('|') [1].Contains ("Grenadiers")) {
-						string stileName = totalLine.Split ('|') [3];
 						newHextile = GameObject.Find (totalLine.Split ('|') [3]);
 						newUnit = Instantiate (totalLine.Split ('|') [1].Contains ("Grenadiers") ? pUAustrianGrenadiers : pUAustrianLine);
 						newUnit.transform.position = newHextile.transform.position;
@@ -326,7 +322,6 @@ public class ArcolaGenerator : MonoBehaviour {
 					}
 
 					if (totalLine.Split ('|') [1].Contains ("Cav")) {
-						string stileName = totalLine.Split ('|') [3];
 						newHextile = GameObject.Find (totalLine.Split ('|') [3]);
 						newUnit = Instantiate (pUAustrianCavalry);
 						newUnit.transform.position = newHextile.transform.position;
@@ -345,7 +340,6 @@ public class ArcolaGenerator : MonoBehaviour {
 							(float)System.Convert.ToDecimal (squaternions.Split (',') [3], CultureInfo.InvariantCulture));
 					}
 					if (totalLine.Split ('|') [1].Contains ("Art")) {
-						string stileName = totalLine.Split ('|') [3];
 						newHextile = GameObject.Find (totalLine.Split ('|') [3]);
 						newUnit = Instantiate (pUAustrianArtillery);
 						newUnit.transform.position = newHextile.transform.position;

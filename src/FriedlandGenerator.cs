@@ -453,8 +453,6 @@ public class FriedlandGenerator : MonoBehaviour {
                     if (line.Split('|')[1].Contains("Line") || line.Split('|')[1].Contains("Guard"))
                     {
                         GameObject lUFrenchLineObject;
-                        //unitName - in this context I don't need it but serialization is set up to save it
-                        string loadedName = line.Split('|')[3];
                         //retrieve our game object based on the tile name we are loading from
                         GameObject newTile = GameObject.Find(line.Split('|')[3]);
                         //instantiate based on the mold
@@ -494,8 +492,6 @@ public class FriedlandGenerator : MonoBehaviour {
                     if (line.Split('|')[1].Contains("Cav"))
                     {
                         GameObject lUFrenchCavalryObject;
-                        //unitName - in this context I don't need it but serialization is set up to save it
-                        string loadedName = line.Split('|')[3];
                         //retrieve our game object based on the tile name we are loading from
                         GameObject newTile = GameObject.Find(line.Split('|')[3]);
                         //instantiate based on the mold
@@ -528,8 +524,6 @@ public class FriedlandGenerator : MonoBehaviour {
                     if (line.Split('|')[1].Contains("Art"))
                     {
                         GameObject lUFrenchArtilleryObject;
-                        //unitName - in this context I don't need it but serialization is set up to save it
-                        string loadedName = line.Split('|')[3];
                         //retrieve our game object based on the tile name we are loading from
                         GameObject newTile = GameObject.Find(line.Split('|')[3]);
                         //instantiate based on the mold
@@ -570,8 +564,6 @@ public class FriedlandGenerator : MonoBehaviour {
                     if (line.Split('|')[1].Contains("Line") || line.Split('|')[1].Contains("Grenadiers"))
                     {
                         GameObject lURussianLineObject;
-                        //unitName - in this context I don't need it but serialization is set up to save it
-                        string loadedName = line.Split('|')[3];
                         //retrieve our game object based on the tile name we are loading from
                         GameObject newTile = GameObject.Find(line.Split('|')[3]);
                         //instantiate based on the mold
@@ -604,8 +596,6 @@ public class FriedlandGenerator : MonoBehaviour {
                     if (line.Split('|')[1].Contains("Cav"))
                     {
                         GameObject lURussianCavalryObject;
-                        //unitName - in this context I don't need it but serialization is set up to save it
-                        string loadedName = line.Split('|')[3];
                         //retrieve our game object based on the tile name we are loading from
                         GameObject newTile = GameObject.Find(line.Split('|')[3]);
                         //instantiate based on the mold
@@ -638,8 +628,6 @@ public class FriedlandGenerator : MonoBehaviour {
                     if (line.Split('|')[1].Contains("Art"))
                     {
                         GameObject lURussianArtilleryObject;
-                        //unitName - in this context I don't need it but serialization is set up to save it
-                        string loadedName = line.Split('|')[3];
                         //retrieve our game object based on the tile name we are loading from
                         GameObject newTile = GameObject.Find(line.Split('|')[3]);
                         //instantiate based on the mold

@@ -266,7 +266,6 @@ public class HougoumontGenerator : MonoBehaviour
                     //French Line
                     if (vLine.Split('|')[1].Contains("Line"))
                     {                              
-                        string vUnitPos = vLine.Split('|')[3];
                         // If no hex has this name, vHex is null and the next access throws.
                         GameObject vHex = GameObject.Find(vLine.Split('|')[3]);
 
@@ -295,7 +294,6 @@ public class HougoumontGenerator : MonoBehaviour
                     //French Cavalry
                     if (vLine.Split('|')[1].Contains("Cav"))
                     {
-                        string vUnitPos = vLine.Split('|')[3];
                         GameObject vHex = GameObject.Find(vLine.Split('|')[3]);
 
                         GameObject vUnit = Instantiate(pUFrenchCavalry);
@@ -316,7 +314,6 @@ public class HougoumontGenerator : MonoBehaviour
                     //French Artillery
                     if (vLine.Split('|')[1].Contains("Art"))
                     {
-                        string vUnitPos = vLine.Split('|')[3];
                         GameObject vHex = GameObject.Find(vLine.Split('|')[3]);
 
                         GameObject vUnit = Instantiate(pUFrenchArtillery);
@@ -341,7 +338,6 @@ public class HougoumontGenerator : MonoBehaviour
                     //British Line
                     if (vLine.Split('|')[1].Contains("Line"))
                     {                        
-                        string vUnitPos = vLine.Split('|')[3];
                         GameObject vHex = GameObject.Find(vLine.Split('|')[3]);
 
                         GameObject vUnit = Instantiate(pUBritishLine);
@@ -362,7 +358,6 @@ public class HougoumontGenerator : MonoBehaviour
                     //British Cavalry
                     if (vLine.Split('|')[1].Contains("Cav"))
                     {
-                        string vUnitPos = vLine.Split('|')[3];
                         GameObject vHex = GameObject.Find(vLine.Split('|')[3]);
 
                         GameObject vUnit = Instantiate(pUBritishCavalry);
@@ -383,7 +378,6 @@ public class HougoumontGenerator : MonoBehaviour
                     //British Artillery
                     if (vLine.Split('|')[1].Contains("Art"))
                     {
-                        string vUnitPos = vLine.Split('|')[3];
                         GameObject vHex = GameObject.Find(vLine.Split('|')[3]);
 
                         GameObject vUnit = Instantiate(pUBritishArtillery);

@@ -415,7 +415,6 @@ public class LignyGenerator : MonoBehaviour
                         var rotationTrim = (line.Split('|')[4]).Replace("(", string.Empty)
                                                                .Replace(")", string.Empty);
 
-                        var startingTileID = line.Split('|')[3];
                         // Field 3 must equal a tile name generated above, such as "oHexTile49".
                         vClone = GameObject.Find(line.Split('|')[3]);
 
@@ -458,7 +457,6 @@ public class LignyGenerator : MonoBehaviour
                         var rotationTrim = (line.Split('|')[4]).Replace("(", string.Empty)
                                                                .Replace(")", string.Empty);
 
-                        var startingTileID = line.Split('|')[3];
                         vClone = GameObject.Find(line.Split('|')[3]);
 
                         // The cavalry branch is identical to the line branch except for the
@@ -491,7 +489,6 @@ public class LignyGenerator : MonoBehaviour
                         var rotationTrim = (line.Split('|')[4]).Replace("(", string.Empty)
                                                                .Replace(")", string.Empty);
 
-                        var startingTileID = line.Split('|')[3];
                         vClone = GameObject.Find(line.Split('|')[3]);
 
                         // The artillery branch is identical to the line branch except for the
@@ -529,7 +526,6 @@ public class LignyGenerator : MonoBehaviour
                                                                .Replace(")", string.Empty);
 
 
-                        var startingTileID = line.Split('|')[3];
                         vClone = GameObject.Find(line.Split('|')[3]);
 
                         var newVClone = Instantiate(pUPrussianLine);
@@ -559,7 +555,6 @@ public class LignyGenerator : MonoBehaviour
                         var rotationTrim2 = (line.Split('|')[4]).Replace("(", string.Empty)
                                                                .Replace(")", string.Empty);
 
-                        var startingTileID2 = line.Split('|')[3];
                         vClone = GameObject.Find(line.Split('|')[3]);
 
                         var newVClone2 = Instantiate(pUPrussianCavalry);
@@ -590,7 +585,6 @@ public class LignyGenerator : MonoBehaviour
                         var rotationTrim2 = (line.Split('|')[4]).Replace("(", string.Empty)
                                                                .Replace(")", string.Empty);
 
-                        var startingTileID2 = line.Split('|')[3];
                         vClone = GameObject.Find(line.Split('|')[3]);
 
                         // The Coalition artillery branch mirrors the French one and uses the

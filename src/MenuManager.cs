@@ -855,13 +855,11 @@ public class MenuManager : MonoBehaviour
 			// nothing.
 			string path = Application.persistentDataPath + "/savedata.txt";
 			if (GUI.Button (new Rect ((Screen.width / 2), ((loadY) * (Screen.height / 8)), (Screen.width / 2 - (Screen.width / 16)), Screen.height / 8), tShowingLoad) && File.Exists (path)) {
-				using StreamReader readerwriter = new StreamReader(path);
-				while (!readerwriter.EndOfStream)
+				using StreamReader reader = new StreamReader(path);
+				while (!reader.EndOfStream)
 				{
-					string line = readerwriter.ReadLine();
-					int count = 0;
+					string line = reader.ReadLine();
 					Debug.Log("read"+line);
-					count = count + 1;
 					// Lines are '|'-separated. Only lines starting with "H" are used: field 1 is
 					// the battle, field 2 a faction, fields 3 and 4 are scores and field 5 the
 					// turn. If several "H" lines exist, the last one wins.
@@ -950,7 +948,7 @@ public class MenuManager : MonoBehaviour
 				}
 				// The reader is closed after the loop finishes, or by its using declaration when a
 				// line throws.
-				readerwriter.Close();
+				reader.Close();
 				
             }
 			if (bDemo) {

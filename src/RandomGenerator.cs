@@ -142,8 +142,6 @@ public class RandomGenerator : MonoBehaviour {
         int iTreeRotationCounter = 60;
         int iHouseRotationCounter = 60;
         int iFieldTileRotationCounter = 60;
-        int lowerBound = 0;
-        int upperBound = 0;
         bool largeMap = false;
 
 
@@ -170,8 +168,7 @@ public class RandomGenerator : MonoBehaviour {
         string sTrees = string.Empty;
         string sTempCoordinate = string.Empty;
 
-        // lowerBound, upperBound and largeMap are set together; only largeMap is used later.
-        if (hDimension > 10 || iDimension > 10) { largeMap = true; lowerBound = 40; upperBound = 60; }
+        if (hDimension > 10 || iDimension > 10) { largeMap = true; }
 
         // River layouts are fixed per size and special number: sGamePieces are river cells and
         // sBridges crossing cells. Any special number above 3 or below 1 falls to the four-bridge
