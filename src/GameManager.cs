@@ -650,7 +650,7 @@ public class GameManager : MonoBehaviour {
 					// turn. Example: wait 3 and extraMoves 1 gives 3-1=2, so it waits and drops to
 					// 3-1-1=1.
 					if(lAllAIUnitsMaster[0].turnsToWaitUntilNextMove - lAllAIUnitsMaster[0].extraMoves<=0){
-						object[] eligibleTilesArray = GameObject.FindGameObjectsWithTag("AIMoveTileSet");	
+						GameObject[] eligibleTilesArray = GameObject.FindGameObjectsWithTag("AIMoveTileSet");	
 						// The 999 starting distance means any eligible tile found is closer. If no
 						// tile carries EligibleTile, choice stays null, and the Move call below
 						// throws NullReferenceException, which the outer handler treats by
@@ -962,7 +962,7 @@ void OnGUI() {
 			//Move
 			//Move should resemble player movement as much as possible.
 			//choose move, not eligible tile display
-			object[] eligibleTilesArray = GameObject.FindGameObjectsWithTag("AIMoveTileSet");	
+			GameObject[] eligibleTilesArray = GameObject.FindGameObjectsWithTag("AIMoveTileSet");	
 			GameObject choice = null;
 			float minimumDistance = 999f;
 			float tempDistance = 999f;
@@ -1121,7 +1121,7 @@ void OnGUI() {
 		return blueArray;	
 	}
 	public List<Tile> getCoverLocations() {
-		object[] temp = GameObject.FindGameObjectsWithTag ("cover");
+		GameObject[] temp = GameObject.FindGameObjectsWithTag ("cover");
 		List<Tile> newCoverList = new List<Tile> ();
 		// Tagged objects without a Tile component are skipped, so the list holds only tiles.
 		foreach (GameObject oCoverObject in temp) {
@@ -1132,7 +1132,7 @@ void OnGUI() {
 		return newCoverList;
 	}
 	public List<Tile> getGarrisonLocations() {
-		object[] temp = GameObject.FindGameObjectsWithTag ("garrison");
+		GameObject[] temp = GameObject.FindGameObjectsWithTag ("garrison");
 		List<Tile> newGarrisonList = new List<Tile> ();
 		foreach (GameObject oGarrisonObject in temp) {
 			Tile oGarrisonTile = oGarrisonObject.GetComponent<Tile>();
